@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class newNotifMovement : MonoBehaviour
+{
+    public float time;
+
+    void OnEnable()
+    {
+        Go.to(
+            transform, 
+            time,
+            new GoTweenConfig()
+            .localPosition(new Vector3(transform.localPosition.x, transform.localPosition.y + 5, transform.localPosition.z))
+            .setEaseType(GoEaseType.BackOut)
+            .scale(1.1f)
+            .setIterations(-1, GoLoopType.PingPong)
+            );
+    }
+}
