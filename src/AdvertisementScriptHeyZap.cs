@@ -2,7 +2,7 @@
  * Subclass of AdvertisementScript whose Update override only writes a log line every frame.
  */
 using UnityEngine;
-using HeyzapAds;
+using Heyzap;
 
 public class AdvertisementScriptHeyZap : AdvertisementScript
 {

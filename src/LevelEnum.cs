@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelEnum : MonoBehaviour
+{
+    public enum Levels { MountainHut, SylvanDesert, ColourPalette, SuperCity, MountainPass, SandyOasis};
+}
