@@ -44,10 +44,9 @@ public class GoTweenConfig
     static Vector3 V3(float[] a) { return new Vector3(a[0], a[1], a[2]); }
     static Transform T(object o) { return (Transform)o; }
 
-    GoTweenConfig Add(Func<object, float[]> get, Action<object, float[]> set, float[] value, bool relative,
-        bool angles = false, int shakeFrames = 0)
+    GoTweenConfig Add(Func<object, float[]> get, Action<object, float[]> set, float[] value, bool relative, bool angles = false)
     {
-        props.Add(new GoProp { Get = get, Set = set, Value = value, Relative = relative, Angles = angles, ShakeFrames = shakeFrames });
+        props.Add(new GoProp { Get = get, Set = set, Value = value, Relative = relative, Angles = angles });
         return this;
     }
 
@@ -85,33 +84,34 @@ public class GoTweenConfig
     public GoTweenConfig shake(Vector3 shakeMagnitude, GoShakeType shakeType = GoShakeType.Position, int frameMod = 1)
     {
         if (shakeType == GoShakeType.Scale)
-            return Add(o => F(T(o).localScale), (o, a) => T(o).localScale = V3(a), F(shakeMagnitude), false, false, Math.Max(1, frameMod));
-        if (shakeType == GoShakeType.Eulers)
-            return Add(o => F(T(o).localEulerAngles), (o, a) => T(o).localEulerAngles = V3(a), F(shakeMagnitude), false, false, Math.Max(1, frameMod));
-        return Add(o => F(T(o).localPosition), (o, a) => T(o).localPosition = V3(a), F(shakeMagnitude), false, false, Math.Max(1, frameMod));
+            scale(shakeMagnitude);
+        else if (shakeType == GoShakeType.Eulers)
+            localEulerAngles(shakeMagnitude);
+        else
+            localPosition(shakeMagnitude);
+        props[props.Count - 1].ShakeFrames = Math.Max(1, frameMod);
+        return this;
     }
 
     // colorProp / vector2Prop / floatProp: a public property or field of that name on the target.
     GoTweenConfig Member(string name, float[] value, bool relative, Func<object, float[]> toFloats, Func<float[], object> fromFloats)
     {
-        return Add(o =>
+        return Add(o => toFloats(Find(o, name, out FieldInfo f) is PropertyInfo p ? p.GetValue(o) : f.GetValue(o)), (o, a) =>
         {
-            MemberInfo m = Find(o, name);
-            return toFloats(m is PropertyInfo p ? p.GetValue(o) : ((FieldInfo)m).GetValue(o));
-        }, (o, a) =>
-        {
-            MemberInfo m = Find(o, name);
-            if (m is PropertyInfo p)
+            if (Find(o, name, out FieldInfo f) is PropertyInfo p)
                 p.SetValue(o, fromFloats(a));
             else
-                ((FieldInfo)m).SetValue(o, fromFloats(a));
+                f.SetValue(o, fromFloats(a));
         }, value, relative);
     }
 
-    static MemberInfo Find(object o, string name)
+    static PropertyInfo Find(object o, string name, out FieldInfo field)
     {
-        return (MemberInfo)o.GetType().GetProperty(name) ?? o.GetType().GetField(name)
-            ?? throw new MissingMemberException(o.GetType().Name, name);
+        PropertyInfo p = o.GetType().GetProperty(name);
+        field = p == null ? o.GetType().GetField(name) : null;
+        if (p == null && field == null)
+            throw new MissingMemberException(o.GetType().Name, name);
+        return p;
     }
 
     public GoTweenConfig colorProp(string propertyName, Color endValue, bool isRelative = false)
@@ -276,63 +276,32 @@ public class GoTween : AbstractGoTween
     // Standard Penner easing on t in [0, 1]; Punch swings toward the end value and returns to 0.
     static float Ease(GoEaseType type, float t)
     {
-        const float s = 1.70158f, s2 = s * 1.525f;
+        const float s = 1.70158f, s2 = s * 1.525f, k = 7.5625f;
         if (type == GoEaseType.Punch)
             return t <= 0f || t >= 1f ? 0f : (float)Math.Sin(t * Math.PI * 3.0) * (1f - t);
-        if (t <= 0f)
-            return 0f;
-        if (t >= 1f)
-            return 1f;
+        if (t <= 0f || t >= 1f)
+            return t <= 0f ? 0f : 1f;
+        float u = t - 1f, d = 2f * t, v = d - 2f;
         switch (type)
         {
-            case GoEaseType.BackIn:
-                return t * t * ((s + 1f) * t - s);
-            case GoEaseType.BackOut:
-                t -= 1f;
-                return t * t * ((s + 1f) * t + s) + 1f;
-            case GoEaseType.BackInOut:
-                t *= 2f;
-                if (t < 1f)
-                    return 0.5f * t * t * ((s2 + 1f) * t - s2);
-                t -= 2f;
-                return 0.5f * (t * t * ((s2 + 1f) * t + s2) + 2f);
-            case GoEaseType.CubicIn:
-                return t * t * t;
-            case GoEaseType.CubicInOut:
-                t *= 2f;
-                if (t < 1f)
-                    return 0.5f * t * t * t;
-                t -= 2f;
-                return 0.5f * (t * t * t + 2f);
-            case GoEaseType.CircIn:
-                return 1f - (float)Math.Sqrt(1f - t * t);
-            case GoEaseType.CircOut:
-                t -= 1f;
-                return (float)Math.Sqrt(1f - t * t);
-            case GoEaseType.ExpoInOut:
-                t *= 2f;
-                if (t < 1f)
-                    return 0.5f * (float)Math.Pow(2.0, 10.0 * (t - 1f));
-                return 0.5f * (2f - (float)Math.Pow(2.0, -10.0 * (t - 1f)));
-            case GoEaseType.SineInOut:
-                return -0.5f * ((float)Math.Cos(Math.PI * t) - 1f);
+            case GoEaseType.BackIn: return t * t * ((s + 1f) * t - s);
+            case GoEaseType.BackOut: return u * u * ((s + 1f) * u + s) + 1f;
+            case GoEaseType.BackInOut: return d < 1f ? 0.5f * d * d * ((s2 + 1f) * d - s2) : 0.5f * (v * v * ((s2 + 1f) * v + s2) + 2f);
+            case GoEaseType.CubicIn: return t * t * t;
+            case GoEaseType.CubicInOut: return d < 1f ? 0.5f * d * d * d : 0.5f * (v * v * v + 2f);
+            case GoEaseType.CircIn: return 1f - (float)Math.Sqrt(1f - t * t);
+            case GoEaseType.CircOut: return (float)Math.Sqrt(1f - u * u);
+            case GoEaseType.ExpoInOut: return d < 1f ? 0.5f * (float)Math.Pow(2.0, 10.0 * (d - 1f)) : 1f - 0.5f * (float)Math.Pow(2.0, -10.0 * (d - 1f));
+            case GoEaseType.SineInOut: return 0.5f * (1f - (float)Math.Cos(Math.PI * t));
             case GoEaseType.BounceOut:
                 if (t < 1f / 2.75f)
-                    return 7.5625f * t * t;
+                    return k * t * t;
                 if (t < 2f / 2.75f)
-                {
-                    t -= 1.5f / 2.75f;
-                    return 7.5625f * t * t + 0.75f;
-                }
+                    return k * (t -= 1.5f / 2.75f) * t + 0.75f;
                 if (t < 2.5f / 2.75f)
-                {
-                    t -= 2.25f / 2.75f;
-                    return 7.5625f * t * t + 0.9375f;
-                }
-                t -= 2.625f / 2.75f;
-                return 7.5625f * t * t + 0.984375f;
-            default:
-                return t;
+                    return k * (t -= 2.25f / 2.75f) * t + 0.9375f;
+                return k * (t -= 2.625f / 2.75f) * t + 0.984375f;
+            default: return t;
         }
     }
 }
