@@ -1,0 +1,164 @@
+// Stand-in for the Unity engine's built-in components (UnityEngine, UnityEngine.UI, UnityEngine.Events,
+// UnityEngine.EventSystems): they keep their values; nothing is drawn or heard, art is blank placeholders.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Sprite : Object { }
+    public class Texture : Object { }
+    public class AudioClip : Object { }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { name = "Screenshot " + width + "x" + height; }
+    }
+
+    public class Material : Object
+    {
+        public Color color = Color.white;
+        public Texture mainTexture;
+        public Vector2 mainTextureOffset;
+    }
+
+    public class Renderer : Component
+    {
+        public Material material = new Material();
+        public bool enabled = true;
+        public int sortingOrder;
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+    }
+
+    public class TextMesh : Component
+    {
+        public string text = "";
+        public Color color = Color.white;
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Play(bool withChildren) { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        public bool mute;
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+    }
+
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5f;
+        public Color backgroundColor = Color.black;
+
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in Engine.Objects)
+                {
+                    Camera c = go.GetComponent<Camera>();
+                    if (c != null && go.tag == "MainCamera" && c.enabled && go.activeInHierarchy) return c;
+                }
+                return null;
+            }
+        }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction a) { listeners.Add(a); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+        public int fontSize = 14;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class Outline : Behaviour
+    {
+        public Color effectColor = Color.black;
+    }
+
+    public struct SpriteState
+    {
+        public Sprite highlightedSprite, pressedSprite, disabledSprite;
+    }
+
+    public class Button : Behaviour
+    {
+        public class ButtonClickedEvent : Events.UnityEvent { }
+
+        public bool interactable = true;
+        public SpriteState spriteState;
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public Graphic image { get { return GetComponent<Image>(); } }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public Vector2 position;
+        public PointerEventData(EventSystem system) { }
+    }
+
+    public struct RaycastResult
+    {
+        public GameObject gameObject;
+    }
+
+    public class EventSystem : Behaviour
+    {
+        static readonly EventSystem instance = new EventSystem();
+
+        public static EventSystem current { get { return instance; } }
+
+        // Nothing is drawn, so a touch hits no UI.
+        public void RaycastAll(PointerEventData data, List<RaycastResult> results) { results.Clear(); }
+    }
+}
