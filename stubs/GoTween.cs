@@ -339,12 +339,6 @@ public static class Go
         tweens.Remove(tween);
     }
 
-    // Forgets every tween (for an engine reset).
-    internal static void Clear()
-    {
-        tweens.Clear();
-    }
-
     // Called by the engine once a frame, after Update, with the scaled frame time.
     internal static void Tick(float deltaTime)
     {
