@@ -21,6 +21,8 @@ public class Purchaser : MonoBehaviour, IStoreListener {
 		_Instance = this;
 	}
 
+	void Start () { Initializing (); }
+
 	void Initializing ()
 	{
 		if (m_StoreController == null) { InitializePurchasing (); }
