@@ -44,6 +44,30 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
+        public struct MinMaxGradient
+        {
+            public Color colorMin, colorMax;
+            public MinMaxGradient(Color min, Color max) { colorMin = min; colorMax = max; }
+        }
+
+        public struct MinMaxCurve
+        {
+            public float constantMin, constantMax;
+            public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; }
+        }
+
+        // Writes through to its particle system, as the engine's module does.
+        public struct MainModule
+        {
+            internal ParticleSystem system;
+            public MinMaxGradient startColor { get { return system.startColor; } set { system.startColor = value; } }
+            public MinMaxCurve startSize { get { return system.startSize; } set { system.startSize = value; } }
+        }
+
+        MinMaxGradient startColor;
+        MinMaxCurve startSize;
+
+        public MainModule main { get { return new MainModule { system = this }; } }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Play(bool withChildren) { isPlaying = true; }
@@ -62,6 +86,50 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
+    }
+
+    public static class AudioListener
+    {
+        public static float volume = 1f;
+    }
+
+    public static class QualitySettings
+    {
+        public static int vSyncCount = 1;
+    }
+
+    // Immediate-mode GUI of the promo demo (not placed in a scene): nothing is drawn and no button is ever pressed.
+    public class Font : Object { }
+
+    public struct Rect
+    {
+        public float x, y, width, height;
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+    }
+
+    public class GUIStyleState
+    {
+        public Color textColor;
+    }
+
+    public class GUIStyle
+    {
+        public int fontSize;
+        public Font font;
+        public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState();
+        public GUIStyle() { }
+        public GUIStyle(GUIStyle other) { fontSize = other.fontSize; font = other.font; }
+    }
+
+    public class GUISkin
+    {
+        public GUIStyle button = new GUIStyle();
+    }
+
+    public static class GUI
+    {
+        public static GUISkin skin = new GUISkin();
+        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
     }
 
     public class Camera : Behaviour

@@ -441,6 +441,7 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
         public Vector2 sizeDelta = new Vector2(100, 100);
+        public Vector2 offsetMin, offsetMax;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

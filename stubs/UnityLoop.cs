@@ -343,6 +343,11 @@ namespace UnityEngine
             if (!File.Exists(file) || typeof(T) != typeof(TextAsset)) return null;
             return (T)(Object)new TextAsset { name = path, text = File.ReadAllText(file) };
         }
+
+        public static Object Load(string path, Type type)
+        {
+            return type == typeof(TextAsset) ? Load<TextAsset>(path) : null;
+        }
     }
 }
 
