@@ -45,7 +45,7 @@ namespace UnityEngine
             GameObject copy = GameObject.Copy(src, parent, map);
             foreach (var pair in map)
             {
-                if (pair.Key is Component from)
+                if (pair.Key is Component from && !(from is Transform))
                     CopyFields(from, (Component)pair.Value, map);
             }
             if (!holdActivation)
