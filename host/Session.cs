@@ -1,0 +1,115 @@
+// The command interpreter: one command a line (wait, key, click, look, away, back); Do returns what it printed.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public class Session
+    {
+        static string bootOutput = "";
+
+        // What Boot printed (the logo scene's first messages).
+        public string Output { get { string s = bootOutput; bootOutput = ""; return s; } }
+
+        public static void Boot()
+        {
+            bootOutput = Capture(() =>
+            {
+                Engine.Reset();
+                Engine.RegisterScene(0, Scenes.BuildLogo);
+                Engine.RegisterScene(1, Scenes.BuildGame);
+                Engine.LoadScene(0);
+            });
+        }
+
+        public bool Ended { get { return Engine.Quit; } }
+
+        public string Do(string line)
+        {
+            string[] w = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) return "";
+            string arg = w.Length > 1 ? w[1].Trim() : "";
+            return Capture(() =>
+            {
+                switch (w[0])
+                {
+                    case "wait":
+                        Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+                        break;
+                    case "key":
+                        Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                        Engine.Frame();
+                        break;
+                    case "click":
+                        Click(arg);
+                        break;
+                    case "look":
+                        Console.Write(Look());
+                        break;
+                    case "away":
+                        Engine.SendToAll("OnApplicationFocus", false);
+                        Engine.SendToAll("OnApplicationPause", true);
+                        break;
+                    case "back":
+                        Engine.SendToAll("OnApplicationPause", false);
+                        Engine.SendToAll("OnApplicationFocus", true);
+                        Engine.Frame();
+                        break;
+                    default:
+                        Console.WriteLine("unknown command: " + w[0]);
+                        break;
+                }
+            });
+        }
+
+        static void Click(string name)
+        {
+            foreach (GameObject go in Engine.Objects)
+            {
+                Button b = go.GetComponent<Button>();
+                if (go.name == name && go.activeInHierarchy && b != null && b.enabled && b.interactable)
+                {
+                    b.onClick.Invoke();
+                    Engine.Frame();
+                    return;
+                }
+            }
+            Console.WriteLine("no button to press: " + name);
+        }
+
+        // Each active text with its object's name, each active button (pressable or not), the camera on, the clips playing.
+        public static string Look()
+        {
+            var sb = new StringBuilder();
+            foreach (GameObject go in Engine.Objects)
+            {
+                if (!go.activeInHierarchy) continue;
+                Text t = go.GetComponent<Text>();
+                if (t != null && t.enabled) sb.AppendLine("text " + go.name + ": " + t.text.Replace("\n", " / "));
+                TextMesh m = go.GetComponent<TextMesh>();
+                if (m != null && m.text != "") sb.AppendLine("text " + go.name + ": " + m.text.Replace("\n", " / "));
+                Button b = go.GetComponent<Button>();
+                if (b != null && b.enabled) sb.AppendLine("button " + go.name + (b.interactable ? ": can press" : ": can't press"));
+                Camera c = go.GetComponent<Camera>();
+                if (c != null && c.enabled) sb.AppendLine("camera " + go.name);
+                AudioSource a = go.GetComponent<AudioSource>();
+                if (a != null && a.isPlaying && a.clip != null) sb.AppendLine("audio " + a.clip.name);
+            }
+            return sb.ToString();
+        }
+
+        static string Capture(Action act)
+        {
+            TextWriter old = Console.Out;
+            var sw = new StringWriter();
+            Console.SetOut(sw);
+            try { act(); }
+            finally { Console.SetOut(old); }
+            return sw.ToString();
+        }
+    }
+}
