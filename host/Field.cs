@@ -12,6 +12,8 @@
 // at At = 210 degrees, 120 degrees (2.4 s) before they reach the character, and rise to it from (0, 1.45) inside the world.
 // A jump (impulse 10 at gravity scale 3.2) lasts 0.64 s and lifts 1.6; a spike is cleared by jumping when it is 0.5 to
 // 1 unit away, about 2.05 s after it spawned. Hazards hung 1.2 or more above the rim are passed by walking under them.
+// Tags: body "Player", hazards "enemy", stars "star", score sensors "scoreup", the two column sensors "scoretrigger",
+// tutorial triggers "tutorialCol", the time warp "timeWarp" (ResetJump ignores all but the world, the ground and hazards).
 //
 // Levels (each obstacle carries one star, so the worlds hold 12, 22, 20, 20, 20 and 6 stars: 10, 30, 50 and 70 can be
 // reached by play): the first obstacle spawns 1 s into a run, the next ones 1.8 s apart; the last of each world is the end.
