@@ -62,7 +62,7 @@ namespace UnityEngine
 
         public void AddRelativeForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
         {
-            float a = transform.eulerAngles.z * Mathf.Deg2Rad;
+            float a = transform.eulerAngles.z * (float)(System.Math.PI / 180);
             float c = Mathf.Cos(a), s = Mathf.Sin(a);
             AddForce(new Vector2(c * f.x - s * f.y, s * f.x + c * f.y), mode);
         }
@@ -130,14 +130,6 @@ namespace UnityEngine
         static HashSet<Pair> contacts = new HashSet<Pair>();
         const float Skin = 0.01f;
 
-        // Forgets every body, collider and contact (for a fresh set of scenes).
-        internal static void Clear()
-        {
-            bodies.Clear();
-            colliders.Clear();
-            contacts.Clear();
-        }
-
         struct Shape
         {
             public bool box;
@@ -154,13 +146,13 @@ namespace UnityEngine
 
         static bool Live(Collider2D c)
         {
-            return c != null && c.enabled && c.gameObject.activeInHierarchy;
+            return c != null && c.gameObject != null && c.enabled && c.gameObject.activeInHierarchy;
         }
 
         public static bool Simulate(float step)
         {
-            bodies.RemoveAll(b => b == null);
-            colliders.RemoveAll(c => c == null);
+            bodies.RemoveAll(b => b == null || b.gameObject == null);
+            colliders.RemoveAll(c => c == null || c.gameObject == null);
 
             foreach (Rigidbody2D rb in bodies)
             {
@@ -326,11 +318,11 @@ namespace UnityEngine
                 sh.ay = new Vector2(u.x, u.y).normalized;
                 sh.hx = Mathf.Abs(box.size.x * s.x) * 0.5f;
                 sh.hy = Mathf.Abs(box.size.y * s.y) * 0.5f;
-                sh.bound = Mathf.Sqrt(sh.hx * sh.hx + sh.hy * sh.hy);
+                sh.bound = (float)System.Math.Sqrt(sh.hx * sh.hx + sh.hy * sh.hy);
             }
             else
             {
-                sh.r = ((CircleCollider2D)col).radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
+                sh.r = ((CircleCollider2D)col).radius * System.Math.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
                 sh.bound = sh.r;
             }
             return sh;
@@ -393,7 +385,7 @@ namespace UnityEngine
                 return oy + circle.r;
             }
             float gx = lx - Mathf.Clamp(lx, -box.hx, box.hx), gy = ly - Mathf.Clamp(ly, -box.hy, box.hy);
-            float dist = Mathf.Sqrt(gx * gx + gy * gy);
+            float dist = (float)System.Math.Sqrt(gx * gx + gy * gy);
             normal = (box.ax * gx + box.ay * gy) / dist;
             return circle.r - dist;
         }
