@@ -71,7 +71,7 @@ namespace Host
             foreach (GameObject go in Engine.Objects)
             {
                 Button b = go.GetComponent<Button>();
-                if (go.name == name && go.activeInHierarchy && b != null && b.enabled && b.interactable)
+                if (go.name == name && Shown(go) && b != null && b.enabled && b.interactable)
                 {
                     b.onClick.Invoke();
                     Engine.Frame();
@@ -81,13 +81,13 @@ namespace Host
             Console.WriteLine("no button to press: " + name);
         }
 
-        // Each active text with its object's name, each active button (pressable or not), the camera on, the clips playing.
+        // Each shown text with its object's name, each shown button (pressable or not), the camera on, the clips playing.
         public static string Look()
         {
             var sb = new StringBuilder();
             foreach (GameObject go in Engine.Objects)
             {
-                if (!go.activeInHierarchy) continue;
+                if (!Shown(go)) continue;
                 Text t = go.GetComponent<Text>();
                 if (t != null && t.enabled) sb.AppendLine("text " + go.name + ": " + t.text.Replace("\n", " / "));
                 TextMesh m = go.GetComponent<TextMesh>();
@@ -102,12 +102,25 @@ namespace Host
             return sb.ToString();
         }
 
+        // Active and not shrunk to nothing (the game hides much of its interface by scaling it to zero).
+        static bool Shown(GameObject go)
+        {
+            Vector3 s = go.transform.lossyScale;
+            return go.activeInHierarchy && s.x != 0 && s.y != 0;
+        }
+
         static string Capture(Action act)
         {
             TextWriter old = Console.Out;
             var sw = new StringWriter();
             Console.SetOut(sw);
             try { act(); }
+            catch (Exception e)
+            {
+                // As the engine does, a script's exception is printed and the game goes on.
+                while (e.InnerException != null) e = e.InnerException;
+                Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            }
             finally { Console.SetOut(old); }
             return sw.ToString();
         }
