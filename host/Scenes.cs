@@ -321,7 +321,7 @@ namespace Host
             rate.rateUsHolder = Child(rate.rateUsPanel, "RateUsHolder");
             Loc(rate.rateUsHolder, "RateUsText", "rateUs");
             Btn(rate.rateUsHolder, "RateButton", gc.RateButtonClicked, "rate");
-            Btn(rate.rateUsHolder, "RateCloseButton", rate.CloseRatePopUp, "close");
+            Btn(rate.rateUsHolder, "RateCloseButton", rate.CloseRatePopUp, "back");
 
             quit.quitPanel = Panel(canvas, "QuitPanel");
             quit.quitHolder = Child(quit.quitPanel, "QuitHolder");
