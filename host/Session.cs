@@ -2,6 +2,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,10 +21,24 @@ namespace Host
             bootOutput = Capture(() =>
             {
                 Engine.Reset();
+                ResetStatics();
                 Engine.RegisterScene(0, Scenes.BuildLogo);
                 Engine.RegisterScene(1, Scenes.BuildGame);
                 Engine.LoadScene(0);
             });
+        }
+
+        // A boot starts as a new process would: the game's static fields (the loaded save, singletons, events) go back
+        // to their initial values.
+        static void ResetStatics()
+        {
+            foreach (Type t in typeof(GameMaster).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+            }
         }
 
         public bool Ended { get { return Engine.Quit; } }
@@ -46,6 +61,11 @@ namespace Host
                         break;
                     case "click":
                         Click(arg);
+                        break;
+                    case "dump":
+                        foreach (GameObject g in Engine.Objects)
+                            if (g.name.Contains(arg) || (g.transform.parent != null && g.transform.parent.name.Contains(arg)))
+                                Console.WriteLine(g.name + " self=" + g.activeSelf + " hier=" + g.activeInHierarchy + " scale=" + g.transform.lossyScale.x + " parent=" + (g.transform.parent == null ? "-" : g.transform.parent.name));
                         break;
                     case "look":
                         Console.Write(Look());
