@@ -1,8 +1,11 @@
 // The command interpreter: one command a line (wait, key, click, look, away, back); Do returns what it printed.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,17 +31,25 @@ namespace Host
             });
         }
 
+        static Dictionary<FieldInfo, object> initialStatics;
+
         // A boot starts as a new process would: the game's static fields (the loaded save, singletons, events) go back
-        // to their initial values.
+        // to their first values, recorded at the first boot; the lists the game starts with (all empty) are made anew.
         static void ResetStatics()
         {
-            foreach (Type t in typeof(GameMaster).Assembly.GetTypes())
+            if (initialStatics == null)
             {
-                if (t.ContainsGenericParameters) continue;
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+                initialStatics = new Dictionary<FieldInfo, object>();
+                foreach (Type t in typeof(GameMaster).Assembly.GetTypes())
+                {
+                    if (t.ContainsGenericParameters) continue;
+                    RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+                }
             }
+            foreach (KeyValuePair<FieldInfo, object> p in initialStatics)
+                p.Key.SetValue(null, p.Value is IList ? Activator.CreateInstance(p.Value.GetType()) : p.Value);
         }
 
         public bool Ended { get { return Engine.Quit; } }
