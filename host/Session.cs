@@ -73,11 +73,6 @@ namespace Host
                     case "click":
                         Click(arg);
                         break;
-                    case "dump":
-                        foreach (GameObject g in Engine.Objects)
-                            if (g.name.Contains(arg) || (g.transform.parent != null && g.transform.parent.name.Contains(arg)))
-                                Console.WriteLine(g.name + " self=" + g.activeSelf + " hier=" + g.activeInHierarchy + " scale=" + g.transform.lossyScale.x + " parent=" + (g.transform.parent == null ? "-" : g.transform.parent.name));
-                        break;
                     case "look":
                         Console.Write(Look());
                         break;
