@@ -240,7 +240,7 @@ namespace Host
             gc.allButtons.Add(gc.videoButton);
             gc.allButtons.AddRange(gc.defaultButtons);
 
-            gc.pauseBtn = Btn(canvas, "PauseButton", () => gc.InGamePause(true), "pause").gameObject;
+            gc.pauseBtn = Btn(canvas, "PauseButton", () => gc.InGamePause(true)).gameObject;
             gc.pauseBtn.transform.localScale = Vector3.zero;
             gc.pauseBtn.GetComponent<Button>().interactable = false;
             gc.pausePanel = Panel(canvas, "PausePanel", false);
