@@ -240,7 +240,7 @@ namespace Host
             gc.allButtons.Add(gc.videoButton);
             gc.allButtons.AddRange(gc.defaultButtons);
 
-            gc.pauseBtn = Btn(canvas, "PauseButton", () => gc.InGamePause(true), "pause").gameObject;
+            gc.pauseBtn = Btn(canvas, "PauseButton", () => gc.InGamePause(true)).gameObject;
             gc.pauseBtn.transform.localScale = Vector3.zero;
             gc.pauseBtn.GetComponent<Button>().interactable = false;
             gc.pausePanel = Panel(canvas, "PausePanel", false);
@@ -321,7 +321,7 @@ namespace Host
             rate.rateUsHolder = Child(rate.rateUsPanel, "RateUsHolder");
             Loc(rate.rateUsHolder, "RateUsText", "rateUs");
             Btn(rate.rateUsHolder, "RateButton", gc.RateButtonClicked, "rate");
-            Btn(rate.rateUsHolder, "RateCloseButton", rate.CloseRatePopUp, "close");
+            Btn(rate.rateUsHolder, "RateCloseButton", rate.CloseRatePopUp, "back");
 
             quit.quitPanel = Panel(canvas, "QuitPanel");
             quit.quitHolder = Child(quit.quitPanel, "QuitHolder");
