@@ -322,8 +322,16 @@ namespace UnityEngine
         {
             MethodInfo m = Method(GetType(), name);
             if (m == null) return false;
-            object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
-            if (result is IEnumerator e) StartCoroutine(e);
+            try
+            {
+                object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
+                if (result is IEnumerator e) StartCoroutine(e);
+            }
+            catch (TargetInvocationException ex)
+            {
+                // As the engine does, a script's exception is logged and the other scripts go on.
+                Debug.LogError(ex.InnerException.GetType().Name + ": " + ex.InnerException.Message + "\n" + ex.InnerException.StackTrace);
+            }
             return true;
         }
 
