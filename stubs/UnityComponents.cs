@@ -7,7 +7,10 @@ namespace UnityEngine
 {
     public class Sprite : Object { }
     public class Texture : Object { }
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
 
     public class Texture2D : Texture
     {
@@ -82,10 +85,14 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool loop;
         public bool mute;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        bool playing;
+        float startTime;
+
+        // A clip that doesn't loop stops at its end.
+        public bool isPlaying { get { return playing && (loop || clip == null || Time.time - startTime < clip.length); } }
+        public void Play() { playing = true; startTime = Time.time; }
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
     }
 
     public static class AudioListener
@@ -160,7 +167,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
+        internal readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) { listeners.Add(a); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }

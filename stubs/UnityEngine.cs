@@ -75,6 +75,13 @@ namespace UnityEngine
         {
             if (v is Object o)
                 return map.TryGetValue(o, out Object m) ? m : o;
+            if (v is Events.UnityEvent ue)
+            {
+                var n = (Events.UnityEvent)Activator.CreateInstance(v.GetType(), true);
+                foreach (Events.UnityAction l in ue.listeners)
+                    n.AddListener(l.Target is Object t && map.TryGetValue(t, out Object tm) ? (Events.UnityAction)Delegate.CreateDelegate(typeof(Events.UnityAction), tm, l.Method) : l);
+                return n;
+            }
             if (v is Array a)
             {
                 Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);

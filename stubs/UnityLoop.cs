@@ -70,6 +70,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
+            Input.EndFrame();
             Time.unscaledDeltaTime = FrameTime;
             float step = FrameTime * Time.timeScale;
             Time.time += step;
@@ -92,7 +93,6 @@ namespace UnityEngine
             foreach (Object o in destroyQueue.ToArray())
                 DestroyNow(o);
             destroyQueue.Clear();
-            Input.EndFrame();
             if (pendingScene >= 0)
             {
                 int s = pendingScene;
@@ -257,6 +257,8 @@ namespace UnityEngine
 
         // The host presses a key: it is down during the next frame only.
         public static void Press(KeyCode key) { next.Add(key); }
+
+        // At the start of a frame, the keys pressed since the last one are down.
 
         internal static void EndFrame()
         {
