@@ -123,6 +123,9 @@ namespace Game.Tests
             Assert.Equal("7", Text(p, "KeyText"));
             Assert.Equal(Friends.zyzo, GameMaster.currentCharName);
             Assert.Contains("button BuyButton: can't press", p.Look());
+            Assert.False(Friend("zyzo").lockSprite.activeSelf);
+            Assert.True(Friend("zyzo").selectedTick.activeSelf);
+            Assert.False(Friend("bobo").selectedTick.activeSelf);
 
             var labels = new[] { ("knox", "Share to unlock"), ("maxx", "Rate us to unlock"), ("nana", "Remove ads to unlock"), ("tisa", "Remove ads to unlock") };
             foreach (var (name, label) in labels)
@@ -139,11 +142,6 @@ namespace Game.Tests
             Assert.Equal(Friends.bobo, GameMaster.currentCharName);
             p.Do("click zyzo", "click StoreCloseButton", "wait 0.6");
             Assert.False(StoreHandler.sh.storePanel.activeSelf);
-            p.Do("click StoreButton", "wait 0.6");
-            Assert.False(Friend("zyzo").lockSprite.activeSelf);
-            Assert.True(Friend("zyzo").selectedTick.activeSelf);
-            Assert.False(Friend("bobo").selectedTick.activeSelf);
-            p.Do("click StoreCloseButton", "wait 0.6");
             p.Do("click StartButton", "wait 1.5");
             Assert.Equal("friend_zyzo", CharacterCustomControl.ccc.characterSprite.GetComponent<SpriteRenderer>().sprite.name);
         }
