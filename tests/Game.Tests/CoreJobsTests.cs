@@ -2,9 +2,9 @@
 // settings, pause), each played through the scenes host/ builds, as a player would.
 using System;
 using System.Collections;
-using System.Reflection;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -256,8 +256,8 @@ namespace Game.Tests
         // call into the new game, and the first exception ends the whole "wait" command.
         internal static Play Launch(bool keepSave = false)
         {
-            var tweens = (IList)typeof(Go).GetField("tweens", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            tweens.Clear();
+            var tweens = typeof(Go).GetField("tweens", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as IList;
+            tweens?.Clear();
             return new Play(keepSave);
         }
 
