@@ -177,12 +177,7 @@ namespace Game.Tests
             Assert.Contains("button StartButton: can't press", look);
 
             GameMaster.collectedStars = 10;
-            p.Do("click SidePanelButton", "wait 0.7");
-            Assert.Contains("button moon: can press", p.Look());
-            // "click moon" would reach the side button prefab's listener, not the clone's (stand-in fault, see report):
-            // the clone's own handler is what the click means.
-            GameObject.Find("moon").GetComponent<SideWorldGoScript>().GoToWorld();
-            p.Do("wait 2");
+            p.Do("click SidePanelButton", "wait 0.7", "click moon", "wait 2");
             Assert.Equal(1, ChangeWorld.change.worldIndex);
             look = p.Look();
             Assert.Contains("text MaxScoreText: The Moon", look);
@@ -238,7 +233,6 @@ namespace Game.Tests
 
         static void AssertPaused(Play p, bool paused)
         {
-            p.Do("wait 0.05");                                // a pressed key is read on the next frame
             Transform world = GameObject.Find("World").transform;
             float z = world.eulerAngles.z, y = Body().position.y;
             p.Do("wait 0.3");
@@ -252,8 +246,8 @@ namespace Game.Tests
         // ---- Shared helpers (CoreRulesTests uses them too).
 
         // A launch, as Play does; first the tweens left by the previous launch are dropped. Workaround for a stand-in
-        // fault (see the report): Engine.Reset leaves the old scene's components alive, so their tweens would go on and
-        // call into the new game, and the first exception ends the whole "wait" command.
+        // fault: Engine.Reset leaves the old scene's components alive, so their tweens go on and call into the new
+        // game, and an exception in a tween's onComplete ends the whole "wait" command (scene 1 never loads).
         internal static Play Launch(bool keepSave = false)
         {
             var tweens = typeof(Go).GetField("tweens", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as IList;
