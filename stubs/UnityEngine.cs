@@ -75,6 +75,13 @@ namespace UnityEngine
         {
             if (v is Object o)
                 return map.TryGetValue(o, out Object m) ? m : o;
+            if (v is Events.UnityEvent ue)
+            {
+                var n = (Events.UnityEvent)Activator.CreateInstance(v.GetType(), true);
+                foreach (Events.UnityAction l in ue.listeners)
+                    n.AddListener(l.Target is Object t && map.TryGetValue(t, out Object tm) ? (Events.UnityAction)Delegate.CreateDelegate(typeof(Events.UnityAction), tm, l.Method) : l);
+                return n;
+            }
             if (v is Array a)
             {
                 Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
@@ -322,8 +329,16 @@ namespace UnityEngine
         {
             MethodInfo m = Method(GetType(), name);
             if (m == null) return false;
-            object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
-            if (result is IEnumerator e) StartCoroutine(e);
+            try
+            {
+                object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
+                if (result is IEnumerator e) StartCoroutine(e);
+            }
+            catch (TargetInvocationException ex)
+            {
+                // As the engine does, a script's exception is logged and the other scripts go on.
+                Debug.LogError(ex.InnerException.GetType().Name + ": " + ex.InnerException.Message + "\n" + ex.InnerException.StackTrace);
+            }
             return true;
         }
 
