@@ -1,0 +1,72 @@
+// The rules under job 22 (AchievementSystem): which achievement names the game's state gives, and the queue that keeps
+// reports made while signed out for the next sign-in.
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AchievementRulesTests
+    {
+        // As in ExtrasJobsTests: the previous game plays on first, so its tweens end before the next boot.
+        public AchievementRulesTests()
+        {
+            Engine.Run(3);
+        }
+
+        // A player whose sign-in fails, past both tutorials: a run on the earth ends at its first spike.
+        static Play SignedOut(bool keepSave = false)
+        {
+            try
+            {
+                PlayGamesPlatform.SignInFails = true;
+                var p = new Play(keepSave).ToMenu();
+                GameMaster.jumpTutorial = false;
+                GameMaster.doubleJumpTutorial = false;
+                return p;
+            }
+            finally
+            {
+                PlayGamesPlatform.SignInFails = false;
+            }
+        }
+
+        [Fact]
+        public void NamesFollowTheStateAtEachThresholdAndQueueOnce()
+        {
+            var p = SignedOut();
+            GameMaster.worlds[0].conquered = true;
+            GameMaster.worlds[0].completeStars = true;
+            GameMaster.worlds[1].conquered = true;
+            GameMaster.worlds[2].completeStars = true;
+            GameMaster.jumpCount = 1000;
+            GameMaster.collectedStars = 50;
+            p.Do("click StartButton", "wait 6");
+            Assert.True(GameController.gc.gameover);
+            string[] atGameOver = { "0_conq", "0_star", "0_done", "1_conq", "2_star", "gotit", "100_jump", "500_jump",
+                "1000_jump", "15_star", "30_star", "50_star" };
+            Assert.Equal(atGameOver, GameMaster.retryToAchieve);
+
+            // A second game over queues nothing twice; spending the last keys on a character adds "nokey" and its name.
+            p.Do("click StartButton", "wait 6");
+            Assert.Equal(atGameOver, GameMaster.retryToAchieve);
+            GameMaster.collectedKeys = 3;
+            p.Do("click StoreButton", "wait 1", "click zyzo", "click BuyButton");
+            Assert.Equal(0, GameMaster.collectedKeys);
+            Assert.Equal(new[] { "nokey", "zyzo" }, GameMaster.retryToAchieve.GetRange(atGameOver.Length, 2));
+        }
+
+        [Fact]
+        public void QueueIsSavedAndSentUnderItsIdAtTheNextSignedInLaunch()
+        {
+            var p = SignedOut();
+            GameMaster.jumpCount = 5000;
+            p.Do("click StartButton", "wait 6");
+            Assert.Contains("5000_jump", GameMaster.retryToAchieve);
+
+            var next = new Play(keepSave: true).ToMenu();
+            Assert.Contains("Play Games: signed in", next.Log);
+            Assert.Contains("Play Games: achievement unlocked ACHIEVEMENT_ID_5000_JUMP", next.Log);
+        }
+    }
+}
