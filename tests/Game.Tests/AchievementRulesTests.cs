@@ -1,17 +1,15 @@
 // The rules under job 22 (AchievementSystem): which achievement names the game's state gives, and the queue that keeps
 // reports made while signed out for the next sign-in.
 using GooglePlayGames;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     public class AchievementRulesTests
     {
-        // As in ExtrasJobsTests: the previous game plays on first, so its tweens end before the next boot.
         public AchievementRulesTests()
         {
-            Engine.Run(3);
+            ExtrasJobsTests.Settle();
         }
 
         // A player whose sign-in fails, past both tutorials: a run on the earth ends at its first spike.

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using System.Linq;
 using GooglePlayGames;
 using Heyzap;
-using UnityEngine;
 using Host;
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -14,11 +14,23 @@ namespace Game.Tests
 {
     public class ExtrasJobsTests
     {
-        // The previous test's game plays on for a while first: Engine.Reset leaves the tween stand-in's tweens running
-        // into the next boot, where their callbacks throw on the new game's state (reported to the lead).
+        // The previous test's game plays on for 3 s first: Engine.Reset leaves the tween stand-in's tweens running into
+        // the next boot, where their callbacks throw on the new game's state and cut its waits short (reported).
         public ExtrasJobsTests()
         {
-            Engine.Run(3);
+            Settle();
+        }
+
+        internal static void Settle()
+        {
+            Printed(() =>
+            {
+                for (int i = 0; i < 180; i++)
+                {
+                    try { Engine.Frame(); }
+                    catch (Exception) { }
+                }
+            });
         }
 
         static T Active<T>() where T : Component
@@ -41,17 +53,8 @@ namespace Game.Tests
 
         static GameObject Body { get { return GameController.gc.character.transform.GetChild(0).gameObject; } }
 
-        // A player who has done both tutorials: runs on the earth end at its first spike.
-        static Play Veteran()
-        {
-            var p = new Play().ToMenu();
-            GameMaster.jumpTutorial = false;
-            GameMaster.doubleJumpTutorial = false;
-            return p;
-        }
-
         [Fact]
-        public void ShareHandsTheScreenToTheShareSheetAndUnlocksKnoxOnce()
+        public void ShareHandsTheScreenToTheShareSheetAndUnlocksKnox()
         {
             var p = new Play().ToMenu();
             string shared = p.Do("click ShareButton");
@@ -262,7 +265,10 @@ namespace Game.Tests
         [Fact]
         public void PromoCallbacksCountTheExposureAndReachTheListener()
         {
-            var p = Veteran();
+            // A player past both tutorials: a run on the earth ends at its first spike.
+            var p = new Play().ToMenu();
+            GameMaster.jumpTutorial = false;
+            GameMaster.doubleJumpTutorial = false;
             Assert.True(AlvaRaSDK._Instance.initialized);
             p.Do("click StartButton", "wait 6");
             Assert.True(GameController.gc.gameover);
