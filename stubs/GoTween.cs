@@ -357,7 +357,15 @@ public static class Go
                 continue;
             tween.dead = true;
             tweens.Remove(tween);
-            goTween.Complete?.Invoke(tween);
+            try
+            {
+                goTween.Complete?.Invoke(tween);
+            }
+            catch (Exception e)
+            {
+                // As the engine does with a script's exception, it is logged and the frame goes on.
+                UnityEngine.Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            }
         }
     }
 }

@@ -35,8 +35,21 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in all) go.destroyed = true;
+            foreach (GameObject go in all)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             all.Clear();
+            // As at a new start of the program, the stand-ins forget their own state (sign-in, fetched ads, the language).
+            foreach (Type t in typeof(Engine).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters || t.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute))) continue;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly && !f.IsLiteral)
+                        f.SetValue(null, f.FieldType.IsValueType || typeof(IEnumerable).IsAssignableFrom(f.FieldType) ? Activator.CreateInstance(f.FieldType) : null);
+            }
+            AudioListener.volume = 1;
             destroyQueue.Clear();
             coroutines.Clear();
             scenes.Clear();
