@@ -72,6 +72,10 @@ public class AchievementSystem : MonoBehaviour
             iosId = AndroidKeyChange(achievementName);
             PlayGamesPlatform.Instance.ReportProgress(iosId, 100, (result) =>
             {
+                if (result)
+                {
+                    GameMaster.achieved.Add(achievementName);
+                }
                 if (!result && !GameMaster.retryToAchieve.Contains(achievementName))
                 {
                     GameMaster.retryToAchieve.Add(achievementName);

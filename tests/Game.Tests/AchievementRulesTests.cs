@@ -7,11 +7,6 @@ namespace Game.Tests
 {
     public class AchievementRulesTests
     {
-        public AchievementRulesTests()
-        {
-            ExtrasJobsTests.Settle();
-        }
-
         // A player whose sign-in fails, past both tutorials: a run on the earth ends at its first spike.
         static Play SignedOut(bool keepSave = false)
         {
@@ -65,6 +60,7 @@ namespace Game.Tests
             var next = new Play(keepSave: true).ToMenu();
             Assert.Contains("Play Games: signed in", next.Log);
             Assert.Contains("Play Games: achievement unlocked ACHIEVEMENT_ID_5000_JUMP", next.Log);
+            Assert.Contains("5000_jump", GameMaster.achieved);
         }
     }
 }

@@ -14,25 +14,6 @@ namespace Game.Tests
 {
     public class ExtrasJobsTests
     {
-        // The previous test's game plays on for 3 s first: Engine.Reset leaves the tween stand-in's tweens running into
-        // the next boot, where their callbacks throw on the new game's state and cut its waits short (reported).
-        public ExtrasJobsTests()
-        {
-            Settle();
-        }
-
-        internal static void Settle()
-        {
-            Printed(() =>
-            {
-                for (int i = 0; i < 180; i++)
-                {
-                    try { Engine.Frame(); }
-                    catch (Exception) { }
-                }
-            });
-        }
-
         static T Active<T>() where T : Component
         {
             return Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
