@@ -1,10 +1,8 @@
 // Jobs 1-9 of design.md section 9 (start, launch and resume, a run, dying, stars, conquering a world, switching worlds,
 // settings, pause), each played through the scenes host/ builds, as a player would.
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +13,7 @@ namespace Game.Tests
         [Fact]
         public void Start_LogoSkippedWithSpace_LoadsGameScene()
         {
-            var p = Launch();
+            var p = new Play();
             Assert.Contains("camera LogoCamera", p.Look());
             p.Do("key Space", "wait 0.2");                    // before timeToSkip: ignored
             Assert.DoesNotContain("Please wait", p.Look());
@@ -33,7 +31,7 @@ namespace Game.Tests
         [Fact]
         public void FirstLaunch_CreatesSaveWithSixWorlds_SecondLaunchResumes()
         {
-            var p = Launch();
+            var p = new Play();
             string save = Path.Combine(Play.SaveFolder, "circleInfo.dat");
             Assert.False(File.Exists(save));
             p.ToMenu();
@@ -49,7 +47,7 @@ namespace Game.Tests
             int stars = GameMaster.collectedStars;
             Assert.True(stars > 0);
 
-            p = Launch(keepSave: true).ToMenu();
+            p = new Play(keepSave: true).ToMenu();
             look = p.Look();
             Assert.Contains("ScoreText: Last: 3", look);
             Assert.Contains("MaxScoreText: Best: 3", look);
@@ -129,7 +127,7 @@ namespace Game.Tests
             Assert.Equal(2, GameMaster.collectedStars);      // the second obstacle's star only
             Until(p, () => GameController.gc.gameover, 8);
 
-            p = Launch(keepSave: true).ToMenu();
+            p = new Play(keepSave: true).ToMenu();
             Assert.Contains("StarText: 2", p.Look());
             Assert.Contains("LevelStarsText: 2/12", p.Look());
             p.Do("click StartButton");
@@ -142,7 +140,7 @@ namespace Game.Tests
         [Fact]
         public void ConquerWorld_EndSequence_ConqueredPlusLifeAndReward()
         {
-            var p = Launch().ToMenu();
+            var p = new Play().ToMenu();
             p.Do("click StartButton");
             Assert.True(Until(p, () => p.Look().Contains("text CompleteLevelText: Earth / Conquered!"), 40, pilot: true));
             Assert.Equal(4, GameMaster.life);
@@ -156,7 +154,7 @@ namespace Game.Tests
             Assert.Equal(3, GameMaster.collectedKeys);
             Assert.Contains("text KeyText: 3", p.Look());
 
-            p = Launch(keepSave: true).ToMenu();
+            p = new Play(keepSave: true).ToMenu();
             Assert.Contains("MaxScoreText: Conquered!", p.Look());
         }
 
@@ -201,7 +199,7 @@ namespace Game.Tests
             Assert.False(GameMaster.sfx);
             Assert.DoesNotContain("audio menuMusic", p.Look());
 
-            p = Launch(keepSave: true).ToMenu();
+            p = new Play(keepSave: true).ToMenu();
             Assert.False(GameMaster.music || GameMaster.sfx);
             Assert.DoesNotContain("audio menuMusic", p.Look());
             p.Do("click SettingsButton", "wait 1");
@@ -245,19 +243,9 @@ namespace Game.Tests
 
         // ---- Shared helpers (CoreRulesTests uses them too).
 
-        // A launch, as Play does; first the tweens left by the previous launch are dropped. Workaround for a stand-in
-        // fault: Engine.Reset leaves the old scene's components alive, so their tweens go on and call into the new
-        // game, and an exception in a tween's onComplete ends the whole "wait" command (scene 1 never loads).
-        internal static Play Launch(bool keepSave = false)
-        {
-            var tweens = typeof(Go).GetField("tweens", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as IList;
-            tweens?.Clear();
-            return new Play(keepSave);
-        }
-
         internal static Play Menu(bool tutorialsDone = false)
         {
-            var p = Launch().ToMenu();
+            var p = new Play().ToMenu();
             if (tutorialsDone)
             {
                 GameMaster.jumpTutorial = false;

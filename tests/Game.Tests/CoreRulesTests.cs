@@ -57,7 +57,7 @@ namespace Game.Tests
             GameMaster.worldsStar[1] = new List<bool> { false, false, false };   // a list of another length
             GameMaster.gameMaster.Save();
 
-            p = Launch(keepSave: true).ToMenu();
+            p = new Play(keepSave: true).ToMenu();
             Assert.Equal(6, GameMaster.worlds.Count);
             Assert.Equal(10, GameMaster.worlds[1].neededStarToOpen);
             Assert.Equal("moon", GameMaster.worlds[1].name);
