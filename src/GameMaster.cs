@@ -135,6 +135,7 @@ public class GameMaster : MonoBehaviour
         data.retryToAchieve = retryToAchieve;
         data.currentCharName = currentCharName;
         data.buyedCharacters = buyedCharacters;
+        data.promoCount = promoCount;
 
         bf.Serialize(fs, data);
         fs.Close();
@@ -186,6 +187,7 @@ public class GameMaster : MonoBehaviour
             retryToAchieve = data.retryToAchieve;
             currentCharName = data.currentCharName;
             buyedCharacters = data.buyedCharacters;
+            promoCount = data.promoCount;
 
             SetLanguage();
 
@@ -264,6 +266,7 @@ class PlayerData
     public FriendNameEnum.Friends currentCharName;
     public int todayKeys;
     public int dieCycle;
+    public int promoCount;
     public List<string> collectRewardDays = new List<string>();
     public List<string> achieved = new List<string>();
     public List<string> retryToAchieve = new List<string>();

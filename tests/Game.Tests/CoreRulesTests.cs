@@ -98,7 +98,7 @@ namespace Game.Tests
             Type data = typeof(GameMaster).Assembly.GetType("PlayerData");
             var fields = data.GetFields().Where(f => f.Name != "worlds" && f.Name != "worldsStar")
                 .Select(f => typeof(GameMaster).GetField(f.Name, BindingFlags.Public | BindingFlags.Static)).ToList();
-            Assert.Equal(31, fields.Count);
+            Assert.Equal(32, fields.Count);
             Assert.DoesNotContain(null, fields);
             var saved = new Dictionary<FieldInfo, object>();
             int n = 0;
