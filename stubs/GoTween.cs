@@ -364,7 +364,7 @@ public static class Go
             catch (Exception e)
             {
                 // As the engine does with a script's exception, it is logged and the frame goes on.
-                UnityEngine.Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+                UnityEngine.Debug.LogException(e);
             }
         }
     }

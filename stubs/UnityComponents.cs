@@ -170,7 +170,15 @@ namespace UnityEngine.Events
         internal readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) { listeners.Add(a); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+        // A listener's exception is logged and the other listeners still run, as in the engine.
+        public void Invoke()
+        {
+            foreach (UnityAction a in listeners.ToArray())
+            {
+                try { a(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
+        }
     }
 }
 

@@ -337,7 +337,7 @@ namespace UnityEngine
             catch (TargetInvocationException ex)
             {
                 // As the engine does, a script's exception is logged and the other scripts go on.
-                Debug.LogError(ex.InnerException.GetType().Name + ": " + ex.InnerException.Message + "\n" + ex.InnerException.StackTrace);
+                Debug.LogException(ex.InnerException);
             }
             return true;
         }
@@ -469,5 +469,6 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+        public static void LogException(Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
     }
 }

@@ -172,7 +172,15 @@ namespace UnityEngine
             {
                 if (co.done || co.owner.destroyed || co.atEndOfFrame != endOfFrame || Time.time < co.until || (co.waitFor != null && !co.waitFor.done))
                     continue;
-                co.Step();
+                try
+                {
+                    co.Step();
+                }
+                catch (Exception e)
+                {
+                    co.done = true;
+                    Debug.LogException(e);
+                }
             }
             coroutines.RemoveAll(c => c.done || c.owner.destroyed);
         }
