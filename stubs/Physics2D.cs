@@ -108,17 +108,11 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
         public Rigidbody2D rigidbody;
 
         public GameObject gameObject
         {
             get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return gameObject.transform; }
         }
     }
 
@@ -250,8 +244,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(p.a, "OnCollisionEnter2D", Hit(p.b, p.a));
-                    Send(p.b, "OnCollisionEnter2D", Hit(p.a, p.b));
+                    Send(p.a, "OnCollisionEnter2D", Hit(p.b));
+                    Send(p.b, "OnCollisionEnter2D", Hit(p.a));
                 }
             }
             return true;
@@ -262,9 +256,9 @@ namespace UnityEngine
             return rb != null && rb.bodyType == RigidbodyType2D.Dynamic;
         }
 
-        static Collision2D Hit(Collider2D other, Collider2D self)
+        static Collision2D Hit(Collider2D other)
         {
-            return new Collision2D { collider = other, otherCollider = self, rigidbody = other.attachedRigidbody };
+            return new Collision2D { collider = other, rigidbody = other.attachedRigidbody };
         }
 
         static void Send(Collider2D to, string method, object arg)

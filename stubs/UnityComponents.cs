@@ -20,7 +20,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
         public Vector2 mainTextureOffset;
     }
 
@@ -28,7 +27,6 @@ namespace UnityEngine
     {
         public Material material = new Material();
         public bool enabled = true;
-        public int sortingOrder;
     }
 
     public class MeshRenderer : Renderer { }
@@ -84,7 +82,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         bool playing;
         float startTime;
 
@@ -169,7 +166,6 @@ namespace UnityEngine.Events
     {
         internal readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) { listeners.Add(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         // A listener's exception is logged and the other listeners still run, as in the engine.
         public void Invoke()
         {
@@ -218,7 +214,6 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public SpriteState spriteState;
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public Graphic image { get { return GetComponent<Image>(); } }
     }
 }
 

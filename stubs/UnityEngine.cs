@@ -111,18 +111,6 @@ namespace UnityEngine
             GameObject go = obj is Component c ? c.gameObject : (GameObject)obj;
             go.transform.root.gameObject.keep = true;
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Engine.Objects)
-            {
-                if (!go.activeInHierarchy) continue;
-                if (go is T g) return g;
-                T comp = go.GetComponent<T>();
-                if (comp != null) return comp;
-            }
-            return null;
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -160,11 +148,6 @@ namespace UnityEngine
             go.tr.localPosition = src.tr.localPosition;
             go.tr.localRotation = src.tr.localRotation;
             go.tr.localScale = src.tr.localScale;
-            if (src.tr is RectTransform rs)
-            {
-                ((RectTransform)go.tr).anchoredPosition = rs.anchoredPosition;
-                ((RectTransform)go.tr).sizeDelta = rs.sizeDelta;
-            }
             go.tr.SetParent(parent, false);
             map[src] = go;
             map[src.tr] = go.tr;
@@ -204,29 +187,6 @@ namespace UnityEngine
                 if (t.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
-
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components)
-                if (c is T t && !c.destroyed) list.Add(t);
-            return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            T c = GetComponent<T>();
-            if (c != null && !c.Equals(null)) return c;
-            foreach (Transform child in tr.children)
-            {
-                if (!child.gameObject.activeInHierarchy) continue;
-                c = child.gameObject.GetComponentInChildren<T>();
-                if (c != null && !c.Equals(null)) return c;
-            }
-            return default(T);
-        }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -285,9 +245,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type t) { return go.GetComponent(t); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public bool CompareTag(string t) { return go.tag == t; }
         public void SendMessage(string method, object value = null) { go.SendMessage(method, value); }
     }
 
@@ -361,8 +318,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.Start(this, routine); }
         public Coroutine StartCoroutine(string method) { return Engine.Start(this, (IEnumerator)Method(GetType(), method).Invoke(this, null)); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(r => r.owner == this); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -408,15 +363,6 @@ namespace UnityEngine
             parentTr.children.Insert(Math.Min(Math.Max(i, 0), parentTr.children.Count), this);
         }
 
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public int GetSiblingIndex() { return parentTr == null ? 0 : parentTr.children.IndexOf(this); }
-
-        public Transform Find(string n)
-        {
-            foreach (Transform c in children)
-                if (c.name == n) return c;
-            return null;
-        }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
@@ -448,14 +394,11 @@ namespace UnityEngine
             return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
         }
 
-        public void Rotate(float x, float y, float z) { localRot = localRot * Quaternion.Euler(x, y, z); }
-        public void Translate(Vector3 v) { position = position + rotation * v; }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 offsetMin, offsetMax;
     }
 
@@ -468,7 +411,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogException(Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
         static float fixedTime;
 
         public static bool Quit { get; internal set; }
-        public static int LoadedScene { get; private set; }
 
         // Every live object of the loaded scenes, in creation order.
         public static IEnumerable<GameObject> Objects
@@ -68,7 +67,6 @@ namespace UnityEngine
                 if (!go.transform.root.gameObject.keep)
                     DestroyNow(go);
             }
-            LoadedScene = index;
             scenes[index]();
         }
 
@@ -84,7 +82,6 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Input.EndFrame();
-            Time.unscaledDeltaTime = FrameTime;
             float step = FrameTime * Time.timeScale;
             Time.time += step;
             Time.deltaTime = step;
@@ -255,7 +252,6 @@ namespace UnityEngine
 
         public static float deltaTime { get { return inFixed ? fixedDeltaTime : scaledDelta; } internal set { scaledDelta = value; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
@@ -268,7 +264,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public static class Input

@@ -23,7 +23,7 @@ namespace Game.Tests
             Assert.Contains("camera LogoCamera", look);
             p.Do("wait 0.7");                                 // the fade ends 1.2 s after the skip: scene 1 loads
             look = p.Look();
-            Assert.Equal(1, Engine.LoadedScene);
+            Assert.NotNull(GameController.gc);
             Assert.Contains("camera MainCamera", look);
             Assert.DoesNotContain("LogoCamera", look);
         }

@@ -242,7 +242,10 @@ namespace Game.Tests
         // The store copy of a character (after the store has opened once).
         internal static FriendsClass Friend(string name)
         {
-            return StoreHandler.sh.lcd.transform.Find(name).GetComponent<FriendsClass>();
+            Transform lcd = StoreHandler.sh.lcd.transform;
+            for (int i = 0; i < lcd.childCount; i++)
+                if (lcd.GetChild(i).name == name) return lcd.GetChild(i).GetComponent<FriendsClass>();
+            return null;
         }
 
         // The paid no-ads purchase, built here (the store stand-in never grants one).
