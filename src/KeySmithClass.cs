@@ -130,6 +130,8 @@ public class KeySmithClass : MonoBehaviour
     {
         claimRewardPanel.SetActive(false);
         GameController.gc.GetKey(1);
+        isKeySmithShown = false;
+        GameController.gc.canMinimizeApp = true;
     }
 
     void ResetPanels()

@@ -84,6 +84,9 @@ namespace Game.Tests
                 Assert.False(KeySmithClass.ksc.claimRewardPanel.activeSelf);
                 Assert.Equal((3 + i).ToString(), Text(p, "KeyText"));
             }
+            p.Do("key Escape", "wait 0.6");                   // the panel is gone: Escape asks to quit
+            Assert.Equal("Do you really want to quit?", Text(p, "QuitText"));
+            p.Do("click QuitNoButton", "wait 0.6");
             p.Do("click KeySmithButton", "wait 0.6");
             Assert.Equal("The key smith is closed. Come back tomorrow!", Text(p, "KeySmithText"));
             Assert.False(Shown(p, "KeySmithClaimButton"));
