@@ -783,7 +783,10 @@ public class GameController : MonoBehaviour
         else
         {
             pausePanel.SetActive(false);
-            mainMusicGO.GetComponent<AudioSource>().Play();
+            if (GameMaster.music)
+            {
+                mainMusicGO.GetComponent<AudioSource>().Play();
+            }
             playerParticle.GetComponent<ParticleSystem>().Play();
             character.transform.GetChild(0).GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
             character.transform.GetChild(0).GetComponent<Rigidbody2D>().velocity = pauseVelocity;

@@ -30,7 +30,7 @@ namespace UnityEngine
             // (activity, channel, receiver)
             { Promo + ".AlvaraPormoInit", a => Send((string)a[2], "onInitSuccess", (string)a[1]) },
             // (activity, receiver)
-            { Promo + ".AlvaraPormoShow", a => { Send((string)a[1], "onExposure", "promo"); Send((string)a[1], "onClosed", "promo"); } }
+            { Promo + ".AlvaraPormoShow", a => Show((string)a[1]) }
         };
 
         public AndroidJavaClass(string className) : base(className)
@@ -55,6 +55,13 @@ namespace UnityEngine
                 throw new InvalidOperationException("java.lang.NoSuchMethodError: " + className + "." + methodName);
             }
             method(args);
+        }
+
+        static void Show(string receiver)
+        {
+            Debug.Log("Promo: shown");
+            Send(receiver, "onExposure", "promo");
+            Send(receiver, "onClosed", "promo");
         }
 
         static void Send(string receiver, string methodName, string data)

@@ -339,11 +339,14 @@ public static class Go
         tweens.Remove(tween);
     }
 
-    // Called by the engine once a frame, after Update, with the scaled frame time.
+    // Called by the engine once a frame, after Update, with the scaled frame time. Newest first, as the library
+    // does: of two tweens on one value, the older one's value is written last and stands.
     internal static void Tick(float deltaTime)
     {
-        foreach (AbstractGoTween tween in tweens.ToArray())
+        AbstractGoTween[] running = tweens.ToArray();
+        for (int i = running.Length - 1; i >= 0; i--)
         {
+            AbstractGoTween tween = running[i];
             if (tween.dead)
                 continue;
             if (tween.target is UnityEngine.Object o && o == null)

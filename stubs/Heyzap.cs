@@ -11,7 +11,6 @@ namespace Heyzap
 
         // Test switches.
         public static bool AdsUnavailable;
-        public static bool RewardedIncomplete;
 
         internal static bool started;
 
@@ -44,6 +43,7 @@ namespace Heyzap
                 LaterFrames.Run(() => Tell("failed"));
                 return;
             }
+            UnityEngine.Debug.Log("Ads: interstitial shown");
             LaterFrames.Run(() => Tell("show"), () => Tell("hide"));
         }
 
@@ -85,8 +85,8 @@ namespace Heyzap
                 LaterFrames.Run(() => Tell("failed"));
                 return;
             }
-            string result = HeyzapAds.RewardedIncomplete ? "incentivized_result_incomplete" : "incentivized_result_complete";
-            LaterFrames.Run(() => Tell("show"), () => Tell(result), () => Tell("hide"));
+            UnityEngine.Debug.Log("Ads: rewarded video shown");
+            LaterFrames.Run(() => Tell("show"), () => Tell("incentivized_result_complete"), () => Tell("hide"));
         }
 
         public static void SetDisplayListener(AdDisplayListener newListener)

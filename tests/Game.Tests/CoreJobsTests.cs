@@ -164,6 +164,7 @@ namespace Game.Tests
             var p = Menu();
             p.Do("key RightArrow", "wait 2");
             Assert.Equal(1, ChangeWorld.change.worldIndex);
+            Assert.Equal(BackgroundChanger.bc.skycolors[1], Camera.main.backgroundColor);   // the new world's sky
             string look = p.Look();
             Assert.Contains("text LockText: Collect 10 more stars to discover / The Moon", look);
             Assert.Contains("button StartButton: can't press", look);
@@ -198,6 +199,8 @@ namespace Game.Tests
             p.Do("click SfxButton", "wait 0.1");
             Assert.False(GameMaster.sfx);
             Assert.DoesNotContain("audio menuMusic", p.Look());
+            p.Do("click StartButton", "wait 4", "key Space", "wait 0.5");   // the tutorial bubble pauses, the jump resumes
+            Assert.DoesNotContain("audio ", p.Look());
 
             p = new Play(keepSave: true).ToMenu();
             Assert.False(GameMaster.music || GameMaster.sfx);

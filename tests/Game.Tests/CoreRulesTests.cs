@@ -167,11 +167,11 @@ namespace Game.Tests
         // Plays a run to the fall (no jumps) and tells what the game over brought: "promo", "interstitial" or "rate".
         static string Die(Play p)
         {
-            int promos = GameMaster.promoCount;
+            int promos = GameMaster.promoCount, logged = p.Log.Length;
             p.Do("click StartButton");
             Assert.True(Until(p, () => GameController.gc.gameover, 10));
-            bool ad = Until(p, () => AudioListener.volume == 0, 0.1f);   // the sound goes off while an ad shows
             p.Do("wait 1.5");
+            bool ad = p.Log.Substring(logged).Contains("Ads: interstitial shown");
             string seen = (GameMaster.promoCount > promos ? "promo" : "") + (ad ? "interstitial" : "");
             if (p.Look().Contains("button RateButton: can press"))
             {
