@@ -52,12 +52,10 @@ namespace Host
                 p.Key.SetValue(null, p.Value is IList ? Activator.CreateInstance(p.Value.GetType()) : p.Value);
         }
 
-        public bool Ended { get { return Engine.Quit; } }
-
         public string Do(string line)
         {
             string[] w = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0 || w[0].StartsWith("#")) return "";
+            if (w.Length == 0) return "";
             string arg = w.Length > 1 ? w[1].Trim() : "";
             return Capture(() =>
             {

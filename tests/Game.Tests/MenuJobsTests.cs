@@ -19,9 +19,9 @@ namespace Game.Tests
             Assert.Null(Text(p, "QuitText"));
             p.Do("key Escape", "wait 0.6", "key Escape", "wait 0.6");
             Assert.Null(Text(p, "QuitText"));
-            Assert.False(p.Session.Ended);
+            Assert.False(Engine.Quit);
             p.Do("key Escape", "wait 0.6", "click QuitYesButton");
-            Assert.True(p.Session.Ended);
+            Assert.True(Engine.Quit);
         }
 
         [Fact]
