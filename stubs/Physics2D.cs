@@ -143,7 +143,7 @@ namespace UnityEngine
             return c != null && c.gameObject != null && c.enabled && c.gameObject.activeInHierarchy;
         }
 
-        public static bool Simulate(float step)
+        public static void Simulate(float step)
         {
             bodies.RemoveAll(b => b == null || b.gameObject == null);
             colliders.RemoveAll(c => c == null || c.gameObject == null);
@@ -248,7 +248,6 @@ namespace UnityEngine
                     Send(p.b, "OnCollisionEnter2D", Hit(p.a));
                 }
             }
-            return true;
         }
 
         static bool Dynamic(Rigidbody2D rb)

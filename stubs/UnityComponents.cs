@@ -12,11 +12,6 @@ namespace UnityEngine
         public float length = 1f;
     }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { name = "Screenshot " + width + "x" + height; }
-    }
-
     public class Material : Object
     {
         public Color color = Color.white;
@@ -26,7 +21,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material = new Material();
-        public bool enabled = true;
     }
 
     public class MeshRenderer : Renderer { }
@@ -188,7 +182,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
