@@ -257,8 +257,8 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None, Space, Escape, LeftArrow, RightArrow, UpArrow, DownArrow, Return }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Space, Escape, LeftArrow, RightArrow }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -298,9 +298,9 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer, WP8Player, WindowsPlayer, LinuxPlayer }
-    public enum SystemLanguage { English, ChineseSimplified, ChineseTraditional, Chinese }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer, WP8Player }
+    public enum SystemLanguage { English, ChineseSimplified, ChineseTraditional }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
