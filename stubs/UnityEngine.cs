@@ -16,11 +16,11 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
-            bool an = a is null || a.destroyed, bn = b is null || b.destroyed;
+            bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
             return an || bn ? an && bn : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Object u ? this == u : o is null && destroyed; }
+        public override bool Equals(object o) { return o is Object ? this == (Object)o : ReferenceEquals(o, null) && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
@@ -29,22 +29,22 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
         {
             T copy = (T)Clone(original, parent, true);
-            GameObject go = copy is Component c ? c.gameObject : (GameObject)(Object)copy;
+            GameObject go = copy is Component ? ((Component)(Object)copy).gameObject : (GameObject)(Object)copy;
             go.transform.position = position;
             go.transform.rotation = rotation;
-            go.SetActive((original is Component oc ? oc.gameObject : (GameObject)(Object)original).activeSelf);
+            go.SetActive((original is Component ? ((Component)(Object)original).gameObject : (GameObject)(Object)original).activeSelf);
             return copy;
         }
 
         static Object Clone(Object original, Transform parent, bool holdActivation = false)
         {
-            GameObject src = original is Component c ? c.gameObject : (GameObject)original;
+            GameObject src = original is Component ? ((Component)original).gameObject : (GameObject)original;
             var map = new Dictionary<Object, Object>();
             GameObject copy = GameObject.Copy(src, parent, map);
             foreach (var pair in map)
             {
-                if (pair.Key is Component from && !(from is Transform))
-                    CopyFields(from, (Component)pair.Value, map);
+                if (pair.Key is Component && !(pair.Key is Transform))
+                    CopyFields((Component)pair.Key, (Component)pair.Value, map);
             }
             if (!holdActivation)
                 copy.SetActive(src.activeSelf);
@@ -65,38 +65,53 @@ namespace UnityEngine
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
-            if (from is Behaviour b)
-                ((Behaviour)to).enabledFlag = b.enabledFlag;
+            if (from is Behaviour)
+                ((Behaviour)to).enabledFlag = ((Behaviour)from).enabledFlag;
         }
 
         static object CopyValue(object v, Dictionary<Object, Object> map)
         {
-            if (v is Object o)
-                return map.TryGetValue(o, out Object m) ? m : o;
-            if (v is Events.UnityEvent ue)
+            Object m;
+            if (v is Object)
+                return map.TryGetValue((Object)v, out m) ? m : v;
+            Events.UnityEvent ue = v as Events.UnityEvent;
+            if (ue != null)
             {
                 var n = (Events.UnityEvent)Activator.CreateInstance(v.GetType(), true);
                 foreach (Events.UnityAction l in ue.listeners)
-                    n.AddListener(l.Target is Object t && map.TryGetValue(t, out Object tm) ? (Events.UnityAction)Delegate.CreateDelegate(typeof(Events.UnityAction), tm, l.Method) : l);
+                {
+                    Object tm;
+                    n.AddListener(l.Target is Object && map.TryGetValue((Object)l.Target, out tm) ? (Events.UnityAction)Delegate.CreateDelegate(typeof(Events.UnityAction), tm, l.Method) : l);
+                }
                 return n;
             }
-            if (v is Array a)
+            Array a = v as Array;
+            if (a != null)
             {
                 Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) n.SetValue(CopyValue(a.GetValue(i), map), i);
+                for (int i = 0; i < a.Length; i++)
+                {
+                    n.SetValue(CopyValue(a.GetValue(i), map), i);
+                }
                 return n;
             }
-            if (v is IList list && v.GetType().IsGenericType)
+            IList list = v as IList;
+            if (list != null && v.GetType().IsGenericType)
             {
                 IList n = (IList)Activator.CreateInstance(v.GetType());
-                foreach (object e in list) n.Add(CopyValue(e, map));
+                foreach (object e in list)
+                {
+                    n.Add(CopyValue(e, map));
+                }
                 return n;
             }
             if (v != null && v.GetType().IsClass && Attribute.IsDefined(v.GetType(), typeof(SerializableAttribute)) && !(v is string) && !(v is Delegate))
             {
                 object n = Activator.CreateInstance(v.GetType(), true);
                 foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
                     f.SetValue(n, CopyValue(f.GetValue(v), map));
+                }
                 return n;
             }
             return v;
@@ -106,7 +121,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj is Component c ? c.gameObject : (GameObject)obj;
+            GameObject go = obj is Component ? ((Component)obj).gameObject : (GameObject)obj;
             go.transform.root.gameObject.keep = true;
         }
     }
@@ -132,7 +147,9 @@ namespace UnityEngine
             Attach(tr);
             Engine.all.Add(this);
             foreach (Type t in types)
+            {
                 if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
+            }
         }
 
         internal static GameObject Copy(GameObject src, Transform parent, Dictionary<Object, Object> map)
@@ -152,7 +169,9 @@ namespace UnityEngine
                 map[c] = go.Attach((Component)Activator.CreateInstance(c.GetType(), true));
             }
             foreach (Transform child in new List<Transform>(src.tr.children))
+            {
                 Copy(child.gameObject, go.tr, map).active = child.gameObject.active;
+            }
             return go;
         }
 
@@ -169,7 +188,8 @@ namespace UnityEngine
         {
             Component c = Attach((Component)Activator.CreateInstance(t, true));
             Engine.Defaults(c);
-            if (activeInHierarchy && c is MonoBehaviour mb)
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (activeInHierarchy && mb != null)
                 mb.Activate();
             return c;
         }
@@ -179,7 +199,9 @@ namespace UnityEngine
         public Component GetComponent(Type t)
         {
             foreach (Component c in components)
+            {
                 if (t.IsInstanceOfType(c) && !c.destroyed) return c;
+            }
             return null;
         }
 
@@ -197,19 +219,24 @@ namespace UnityEngine
         {
             foreach (Component c in components.ToArray())
             {
-                if (!(c is MonoBehaviour mb) || c.destroyed) continue;
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || c.destroyed) continue;
                 if (on) mb.Activate();
                 else mb.Deactivate();
                 if (on != activeInHierarchy) return;
             }
             foreach (Transform child in tr.children.ToArray())
+            {
                 if (child.gameObject.active) child.gameObject.Propagate(on);
+            }
         }
 
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.Objects)
+            {
                 if (go.name == name && go.activeInHierarchy) return go;
+            }
             return null;
         }
 
@@ -220,7 +247,8 @@ namespace UnityEngine
             bool found = false;
             foreach (Component c in components.ToArray())
             {
-                if (c is MonoBehaviour mb && !c.destroyed)
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null && !c.destroyed)
                     found |= mb.Call(method, value);
             }
             if (!found && options == SendMessageOptions.RequireReceiver)
@@ -251,8 +279,8 @@ namespace UnityEngine
             {
                 if (enabledFlag == value) return;
                 enabledFlag = value;
-                if (this is MonoBehaviour mb && mb.awoken && go.activeInHierarchy)
-                    mb.Call(value ? "OnEnable" : "OnDisable", null);
+                if (this is MonoBehaviour && ((MonoBehaviour)this).awoken && go.activeInHierarchy)
+                    ((MonoBehaviour)this).Call(value ? "OnEnable" : "OnDisable", null);
             }
         }
 
@@ -261,16 +289,28 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         internal bool awoken, started;
 
         internal static MethodInfo Method(Type type, string name)
         {
-            if (methods.TryGetValue((type, name), out MethodInfo m)) return m;
+            Dictionary<string, MethodInfo> byName;
+            if (!methods.TryGetValue(type, out byName))
+                methods[type] = byName = new Dictionary<string, MethodInfo>();
+            MethodInfo m;
+            if (byName.TryGetValue(name, out m)) return m;
             for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
                 foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (mi.Name == name && mi.GetParameters().Length <= 1) { m = mi; break; }
-            return methods[(type, name)] = m;
+                {
+                    if (mi.Name == name && mi.GetParameters().Length <= 1)
+                    {
+                        m = mi;
+                        break;
+                    }
+                }
+            }
+            return byName[name] = m;
         }
 
         // Calls a message by name, private or public; a coroutine method's enumerator is started.
@@ -281,7 +321,8 @@ namespace UnityEngine
             try
             {
                 object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (result is IEnumerator e) StartCoroutine(e);
+                IEnumerator e = result as IEnumerator;
+                if (e != null) StartCoroutine(e);
             }
             catch (TargetInvocationException ex)
             {

@@ -37,7 +37,10 @@ namespace UnityEngine
             foreach (GameObject go in all)
             {
                 go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
+                foreach (Component c in go.components)
+                {
+                    c.destroyed = true;
+                }
             }
             all.Clear();
             // As at a new start of the program, the stand-ins forget their own state (sign-in, fetched ads, the language).
@@ -45,8 +48,10 @@ namespace UnityEngine
             {
                 if (t.ContainsGenericParameters || t.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute))) continue;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
                     if (!f.IsInitOnly && !f.IsLiteral)
                         f.SetValue(null, f.FieldType.IsValueType || typeof(IEnumerable).IsAssignableFrom(f.FieldType) ? Activator.CreateInstance(f.FieldType) : null);
+                }
             }
             AudioListener.volume = 1;
             destroyQueue.Clear();
@@ -75,7 +80,9 @@ namespace UnityEngine
         public static void Run(float seconds)
         {
             for (float t = 0; t < seconds - 1e-4f && !Quit; t += FrameTime)
+            {
                 Frame();
+            }
         }
 
         public static void Frame()
@@ -101,7 +108,9 @@ namespace UnityEngine
             Each("LateUpdate", false);
             Resume(true);
             foreach (Object o in destroyQueue.ToArray())
+            {
                 DestroyNow(o);
+            }
             destroyQueue.Clear();
             if (pendingScene >= 0)
             {
@@ -117,7 +126,8 @@ namespace UnityEngine
             {
                 foreach (Component c in go.components.ToArray())
                 {
-                    if (!(c is MonoBehaviour mb) || c.destroyed || !mb.enabledFlag || !go.activeInHierarchy || mb.started != !start)
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb == null || c.destroyed || !mb.enabledFlag || !go.activeInHierarchy || mb.started != !start)
                         continue;
                     mb.started = true;
                     mb.Call(message, null);
@@ -128,24 +138,34 @@ namespace UnityEngine
         public static void SendToAll(string message, object arg)
         {
             foreach (GameObject go in Objects)
+            {
                 if (go.activeInHierarchy) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+            }
         }
 
         static void DestroyNow(Object o)
         {
             if (o.destroyed) return;
-            if (o is GameObject go)
+            GameObject go = o as GameObject;
+            if (go != null)
             {
                 if (go.activeInHierarchy) go.Propagate(false);
-                foreach (Transform child in new List<Transform>(go.transform.children)) DestroyNow(child.gameObject);
-                foreach (Component c in go.components.ToArray()) DestroyNow(c);
+                foreach (Transform child in new List<Transform>(go.transform.children))
+                {
+                    DestroyNow(child.gameObject);
+                }
+                foreach (Component c in go.components.ToArray())
+                {
+                    DestroyNow(c);
+                }
                 go.transform.SetParent(null, false);
                 go.destroyed = true;
             }
             else
             {
                 Component c = (Component)o;
-                if (c is MonoBehaviour mb)
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null)
                 {
                     if (c.gameObject.activeInHierarchy) mb.Deactivate();
                     mb.Call("OnDestroy", null);
@@ -235,10 +255,17 @@ namespace UnityEngine
                     continue;
                 }
                 object y = e.Current;
-                if (y is IEnumerator inner) { stack.Push(inner); continue; }
-                if (y is WaitForSeconds w) until = Time.time + w.seconds;
+                IEnumerator inner = y as IEnumerator;
+                if (inner != null)
+                {
+                    stack.Push(inner);
+                    continue;
+                }
+                WaitForSeconds w = y as WaitForSeconds;
+                Coroutine c = y as Coroutine;
+                if (w != null) until = Time.time + w.seconds;
                 else if (y is WaitForEndOfFrame) atEndOfFrame = true;
-                else if (y is Coroutine c) waitFor = c;
+                else if (c != null) waitFor = c;
                 return;
             }
             done = true;
@@ -325,7 +352,8 @@ namespace UnityEngine
             get
             {
                 string locale = Environment.GetEnvironmentVariable("LC_ALL");
-                if (string.IsNullOrEmpty(locale)) locale = Environment.GetEnvironmentVariable("LANG") ?? "";
+                if (string.IsNullOrEmpty(locale)) locale = Environment.GetEnvironmentVariable("LANG");
+                if (locale == null) locale = "";
                 if (locale.StartsWith("zh_CN") || locale.StartsWith("zh_SG")) return SystemLanguage.ChineseSimplified;
                 if (locale.StartsWith("zh_TW") || locale.StartsWith("zh_HK")) return SystemLanguage.ChineseTraditional;
                 return SystemLanguage.English;
