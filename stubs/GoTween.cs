@@ -23,12 +23,12 @@ public enum GoLoopType
 // One animated value of the target, held as floats (1 for float, 2 for Vector2, 3 for Vector3, 4 for Color).
 internal class GoProp
 {
-    public Func<object, float[]> Get;
-    public Action<object, float[]> Set;
-    public float[] Value;
-    public bool Relative;
-    public bool Angles;     // localRotation: turn the short way to the end angles
-    public int ShakeFrames; // > 0: shake by Value around the start every that many frames
+    public Func<object, float[]> get;
+    public Action<object, float[]> set;
+    public float[] value;
+    public bool relative;
+    public bool angles;     // localRotation: turn the short way to the end angles
+    public int shakeFrames; // > 0: shake by value around the start every that many frames
 }
 
 public class GoTweenConfig
@@ -46,7 +46,7 @@ public class GoTweenConfig
 
     GoTweenConfig Add(Func<object, float[]> get, Action<object, float[]> set, float[] value, bool relative, bool angles = false)
     {
-        props.Add(new GoProp { Get = get, Set = set, Value = value, Relative = relative, Angles = angles });
+        props.Add(new GoProp { get = get, set = set, value = value, relative = relative, angles = angles });
         return this;
     }
 
@@ -89,16 +89,23 @@ public class GoTweenConfig
             localEulerAngles(shakeMagnitude);
         else
             localPosition(shakeMagnitude);
-        props[props.Count - 1].ShakeFrames = Math.Max(1, frameMod);
+        props[props.Count - 1].shakeFrames = Math.Max(1, frameMod);
         return this;
     }
 
     // colorProp / vector2Prop / floatProp: a public property or field of that name on the target.
     GoTweenConfig Member(string name, float[] value, bool relative, Func<object, float[]> toFloats, Func<float[], object> fromFloats)
     {
-        return Add(o => toFloats(Find(o, name, out FieldInfo f) is PropertyInfo p ? p.GetValue(o) : f.GetValue(o)), (o, a) =>
+        return Add(o =>
         {
-            if (Find(o, name, out FieldInfo f) is PropertyInfo p)
+            FieldInfo f;
+            PropertyInfo p = Find(o, name, out f);
+            return toFloats(p != null ? p.GetValue(o) : f.GetValue(o));
+        }, (o, a) =>
+        {
+            FieldInfo f;
+            PropertyInfo p = Find(o, name, out f);
+            if (p != null)
                 p.SetValue(o, fromFloats(a));
             else
                 f.SetValue(o, fromFloats(a));
@@ -117,13 +124,21 @@ public class GoTweenConfig
     public GoTweenConfig colorProp(string propertyName, Color endValue, bool isRelative = false)
     {
         return Member(propertyName, new[] { endValue.r, endValue.g, endValue.b, endValue.a }, isRelative,
-            v => { Color c = (Color)v; return new[] { c.r, c.g, c.b, c.a }; }, a => new Color(a[0], a[1], a[2], a[3]));
+            v =>
+            {
+                Color c = (Color)v;
+                return new[] { c.r, c.g, c.b, c.a };
+            }, a => new Color(a[0], a[1], a[2], a[3]));
     }
 
     public GoTweenConfig vector2Prop(string propertyName, Vector2 endValue, bool isRelative = false)
     {
         return Member(propertyName, new[] { endValue.x, endValue.y }, isRelative,
-            v => { Vector2 c = (Vector2)v; return new[] { c.x, c.y }; }, a => new Vector2(a[0], a[1]));
+            v =>
+            {
+                Vector2 c = (Vector2)v;
+                return new[] { c.x, c.y };
+            }, a => new Vector2(a[0], a[1]));
     }
 
     public GoTweenConfig floatProp(string propertyName, float endValue, bool isRelative = false)
@@ -243,12 +258,12 @@ public class GoTween : AbstractGoTween
         for (int i = 0; i < props.Count; i++)
         {
             GoProp p = props[i];
-            from[i] = p.Get(target);
+            from[i] = p.get(target);
             to[i] = new float[from[i].Length];
             for (int k = 0; k < to[i].Length; k++)
             {
-                to[i][k] = p.Relative ? from[i][k] + p.Value[k] : p.Value[k];
-                if (p.Angles)
+                to[i][k] = p.relative ? from[i][k] + p.value[k] : p.value[k];
+                if (p.angles)
                     from[i][k] = to[i][k] + (((from[i][k] - to[i][k]) % 360f + 540f) % 360f - 180f);
             }
         }
@@ -263,13 +278,13 @@ public class GoTween : AbstractGoTween
             float[] v = new float[from[i].Length];
             for (int k = 0; k < v.Length; k++)
             {
-                if (p.ShakeFrames > 0)
-                    v[k] = end ? from[i][k] : from[i][k] + p.Value[k] * (1f - t) * (float)(shakeRandom.NextDouble() * 2.0 - 1.0);
+                if (p.shakeFrames > 0)
+                    v[k] = end ? from[i][k] : from[i][k] + p.value[k] * (1f - t) * (float)(shakeRandom.NextDouble() * 2.0 - 1.0);
                 else
                     v[k] = e == 1f ? to[i][k] : e == 0f ? from[i][k] : from[i][k] + (to[i][k] - from[i][k]) * e;
             }
-            if (p.ShakeFrames == 0 || end || frame % p.ShakeFrames == 0)
-                p.Set(target, v);
+            if (p.shakeFrames == 0 || end || frame % p.shakeFrames == 0)
+                p.set(target, v);
         }
     }
 
@@ -349,7 +364,7 @@ public static class Go
             AbstractGoTween tween = running[i];
             if (tween.dead)
                 continue;
-            if (tween.target is UnityEngine.Object o && o == null)
+            if (tween.target is UnityEngine.Object && (UnityEngine.Object)tween.target == null)
             {
                 tween.dead = true;
                 tweens.Remove(tween);
@@ -362,7 +377,8 @@ public static class Go
             tweens.Remove(tween);
             try
             {
-                goTween.Complete?.Invoke(tween);
+                if (goTween.Complete != null)
+                    goTween.Complete(tween);
             }
             catch (Exception e)
             {
