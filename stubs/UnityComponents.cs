@@ -42,13 +42,21 @@ namespace UnityEngine
         public struct MinMaxGradient
         {
             public Color colorMin, colorMax;
-            public MinMaxGradient(Color min, Color max) { colorMin = min; colorMax = max; }
+            public MinMaxGradient(Color min, Color max)
+            {
+                colorMin = min;
+                colorMax = max;
+            }
         }
 
         public struct MinMaxCurve
         {
             public float constantMin, constantMax;
-            public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; }
+            public MinMaxCurve(float min, float max)
+            {
+                constantMin = min;
+                constantMax = max;
+            }
         }
 
         // Writes through to its particle system, as the engine's module does.
@@ -81,7 +89,11 @@ namespace UnityEngine
 
         // A clip that doesn't loop stops at its end.
         public bool isPlaying { get { return playing && (loop || clip == null || Time.time - startTime < clip.length); } }
-        public void Play() { playing = true; startTime = Time.time; }
+        public void Play()
+        {
+            playing = true;
+            startTime = Time.time;
+        }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
     }
@@ -102,7 +114,13 @@ namespace UnityEngine
     public struct Rect
     {
         public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
     }
 
     public class GUIStyleState
@@ -116,7 +134,11 @@ namespace UnityEngine
         public Font font;
         public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState();
         public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { fontSize = other.fontSize; font = other.font; }
+        public GUIStyle(GUIStyle other)
+        {
+            fontSize = other.fontSize;
+            font = other.font;
+        }
     }
 
     public class GUISkin
