@@ -62,8 +62,6 @@ namespace Host
 
             GameObject managers = Root("Managers");
             GameController gc = managers.AddComponent<GameController>();
-            managers.AddComponent<FriendNameEnum>();
-            managers.AddComponent<LevelEnum>();
             AstroManager astroManager = managers.AddComponent<AstroManager>();
             LifeManager life = managers.AddComponent<LifeManager>();
             DailyReward daily = managers.AddComponent<DailyReward>();
