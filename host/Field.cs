@@ -1,27 +1,6 @@
-// The play field of scene 1 (design.md 8), built from the game's own classes: the spinning world, the character, the
-// sensors in the character's column, the particles GameController plays, and the level data with its obstacle prefabs.
-// Every object is built inactive, or under an inactive root, with its fields set.
-//
-// Activation, by the host: 1. `levelDesign` before GameMaster (its load calls LevelDesign.ld, and InitializeWorlds counts
-// the worlds' stars from the level lists); 2. `Activate()` (the root) after GameMaster and GameController, once the planet
-// (ChangeWorld, WorldRotation3D, WorldMaterialChanger, built by the host) is under `world`. The character and the
-// explosion stay inactive (GameController turns them on); the prefab holder under `levelDesign` stays inactive for good.
-//
-// Geometry: the world (radius R = 2.5) turns clockwise at 50 degrees a second about the origin; the character stands on
-// top at x = 0. SpawnObstacles sits at the centre, so a spawned obstacle's frame is upright there; its parts lie on the rim
-// at At = 210 degrees, 120 degrees (2.4 s) before they reach the character, and rise to it from (0, 1.45) inside the world.
-// A jump (impulse 10 at gravity scale 3.2) lasts 0.64 s and lifts 1.6; a spike is cleared by jumping when it is 0.5 to
-// 1 unit away, about 2.05 s after it spawned. Hazards hung 1.2 or more above the rim are passed by walking under them.
-// Tags: body "Player", hazards "enemy", stars "star", score sensors "scoreup", the two column sensors "scoretrigger",
-// tutorial triggers "tutorialCol", the time warp "timeWarp" (ResetJump ignores all but the world, the ground and hazards).
-//
-// Levels (each obstacle carries one star, so the worlds hold 12, 22, 20, 20, 20 and 6 stars: 10, 30, 50 and 70 can be
-// reached by play): the first obstacle spawns 1 s into a run, the next ones 1.8 s apart; the last of each world is the end.
-//   earth: jump tutorial (JumpTutorial jump + Handicab), double-jump tutorial (JumpTutorial dJump), spikes, end
-//   moon: EnemyRotation, SineMovement, SineScale, colorSwitch    candyLand: SineRotation, ShakeObjects, SpringTrigger,
-//   Enemy_Circle_Rotation    coldIce: Enemy_XAxisMovement, Enemy_YAxisMovement, EnemyMoveTo, TimeWarp
-//   newTech: FollowerEnemy, HomingTarget    underConstruction: spikes
-// Each of these obstacles comes once, at list indexes 1, 3, 5, 7, between spikes.
+// The play field of scene 1, built from the game's own classes: the spinning world, the character, the sensors in its
+// column, the particles GameController plays, and the level data with its obstacle prefabs. All is built inactive; the
+// host activates levelDesign before GameMaster, and the rest (Activate) after GameController, once the planet is in world.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -29,15 +8,13 @@ namespace Host
 {
     public class FieldParts
     {
-        public GameObject root;             // "Field": all below except levelDesign
-        public GameObject world;            // solid CircleCollider2D, CharacterRotation; the host puts the planet under it
-        public GameObject character;        // GameController.character: inactive root, child 0 = body
-        public GameObject body;             // MainCamPlayerFollower.player, UIObjectFollower target
-        public GameObject characterSprite;  // CharacterCustomControl.characterSprite (CharacterMovement.mainChar)
-        public GameObject levelDesign;      // LevelDesign and the inactive prefab holder
-        public LevelDesign levels;
-        public SpawnObstacles spawner;
-        public GameObject scoreTrigger, destroyTrigger;
+        public GameObject root;
+        // The host puts the planet under it.
+        public GameObject world;
+        public GameObject character;
+        public GameObject body;
+        public GameObject characterSprite;
+        public GameObject levelDesign;
         // GameController's particles; playerParticle is also CharacterCustomControl.charParticle.
         public GameObject explodeParticle, bloodParticle, jumpParticle, fireWorkParticle, starParticle, playerParticle;
 
@@ -46,6 +23,7 @@ namespace Host
 
     public static class Field
     {
+        // The world's radius, and the angle on its rim where obstacle parts rise, 2.4 s before they reach the character.
         public const float R = 2.5f, At = 210f;
         static GameObject holder;
         static int count;
@@ -64,14 +42,14 @@ namespace Host
             f.world.AddComponent<CircleCollider2D>().radius = R;
             f.world.AddComponent<CharacterRotation>().speed = -50f;
             GameObject pool = Make("Obstacles", f.world);
-            f.spawner = Make("Spawner", f.root).AddComponent<SpawnObstacles>();
-            f.spawner.spawnPosParent = pool;
-            f.spawner.world = f.world;
+            SpawnObstacles spawner = Make("Spawner", f.root).AddComponent<SpawnObstacles>();
+            spawner.spawnPosParent = pool;
+            spawner.world = f.world;
 
-            f.scoreTrigger = Sensor(f.root, "ScoreTrigger", 0.4f);
-            f.scoreTrigger.AddComponent<ScoreTrigger>();
-            f.destroyTrigger = Sensor(f.root, "DestroyTrigger", 1.8f);
-            f.destroyTrigger.AddComponent<CallDestroyOnTrigger>();
+            GameObject scoreTrigger = Sensor(f.root, "ScoreTrigger", 0.4f);
+            scoreTrigger.AddComponent<ScoreTrigger>();
+            GameObject destroyTrigger = Sensor(f.root, "DestroyTrigger", 1.8f);
+            destroyTrigger.AddComponent<CallDestroyOnTrigger>();
 
             // The character: the body stands on the world; its sprite turns on jumps; the foot lets it jump again on landing.
             f.character = Make("Character", f.root);
@@ -120,11 +98,11 @@ namespace Host
 
             f.levelDesign = new GameObject("LevelDesign");
             f.levelDesign.SetActive(false);
-            f.levels = f.levelDesign.AddComponent<LevelDesign>();
+            LevelDesign levels = f.levelDesign.AddComponent<LevelDesign>();
             holder = Make("Prefabs", f.levelDesign);
             holder.SetActive(false);
             count = 0;
-            Levels(f.levels);
+            Levels(levels);
             return f;
         }
 
@@ -158,7 +136,9 @@ namespace Host
                 obs.Add(s);
             }
             while (obs.Count < n - 1)
+            {
                 obs.Add(spike);
+            }
             obs.Add(end);
             for (int i = 0; i < n; i++)
             {
