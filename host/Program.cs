@@ -13,7 +13,9 @@ namespace Host
             Console.Write(session.Output);
             string line;
             while (!Engine.Quit && (line = Console.ReadLine()) != null)
+            {
                 Console.Write(session.Do(line));
+            }
         }
     }
 }

@@ -85,7 +85,10 @@ namespace Host
             AudioManager musicAudio = music.AddComponent<AudioManager>();
             musicAudio.music = true;
             musicAudio.mainClip = Clip("menuMusic");
-            for (int i = 0; i < 6; i++) musicAudio.clips.Add(Clip("world" + i + "Music"));
+            for (int i = 0; i < 6; i++)
+            {
+                musicAudio.clips.Add(Clip("world" + i + "Music"));
+            }
             music.AddComponent<MusicManager>();
             GameObject sounds = Root("Sounds");
             AudioLibrary al = sounds.AddComponent<AudioLibrary>();
@@ -117,7 +120,10 @@ namespace Host
             wmc.lockColor = new Color(0.3f, 0.3f, 0.3f);
             cw.world = f.world;
             cw.lockColor = wmc.lockColor;
-            for (int i = 0; i < 6; i++) cw.mats.Add(new Material { name = "world" + i });
+            for (int i = 0; i < 6; i++)
+            {
+                cw.mats.Add(new Material { name = "world" + i });
+            }
 
             GameObject backgrounds = Root("Backgrounds");
             BackgroundChanger bc = backgrounds.AddComponent<BackgroundChanger>();
@@ -142,7 +148,10 @@ namespace Host
             astroManager.ship = ufo.ship;
             astroManager.astro = astro;
             astroManager.closeColor = wmc.lockColor;
-            for (int i = 0; i < 6; i++) astroManager.rocketMats.Add(Spr(i.ToString()));
+            for (int i = 0; i < 6; i++)
+            {
+                astroManager.rocketMats.Add(Spr(i.ToString()));
+            }
 
             GameObject flag = Root("HighScoreFlag");
             flag.AddComponent<SpriteRenderer>();
@@ -261,7 +270,10 @@ namespace Host
             wsp.openPos = new Vector2(160, 0);
             wsp.closePos = Vector2.zero;
             wsp.playPos = new Vector2(-160, 0);
-            for (int i = 0; i < 6; i++) wsp.worldsSprite.Add(Spr("worldIcon" + i));
+            for (int i = 0; i < 6; i++)
+            {
+                wsp.worldsSprite.Add(Spr("worldIcon" + i));
+            }
             GameObject raw = Panel(prefabs, "SideWorld");
             SideWorldGoScript sideWorld = raw.AddComponent<SideWorldGoScript>();
             sideWorld.wButton = raw.AddComponent<Button>();
@@ -293,7 +305,9 @@ namespace Host
             custom.characterSprite = f.characterSprite;
             custom.charParticle = f.playerParticle.GetComponent<ParticleSystem>();
             foreach (FriendNameEnum.Friends name in System.Enum.GetValues(typeof(FriendNameEnum.Friends)))
+            {
                 custom.characters.Add(Friend(prefabs, name));
+            }
 
             // The no-ads purchase.
             purchase.purchasePanel = Panel(canvas, "PurchasePanel");
@@ -401,10 +415,14 @@ namespace Host
             // then the services, the managers (GameController first), the world and the rest.
             foreach (GameObject go in new[] { rig, f.levelDesign, worldsGo, masterGo, adsGo, analyticsGo, promoGo, managers,
                 music, sounds })
+            {
                 go.SetActive(true);
+            }
             f.Activate();
             foreach (GameObject go in new[] { backgrounds, astro, completeText, marker, jackGo, canvas })
+            {
                 go.SetActive(true);
+            }
         }
 
         // A store character: its portrait, name, pointer, lock and tick; bobo is owned, four are unlocked another way.
@@ -472,7 +490,8 @@ namespace Host
         {
             Button b = Panel(parent, name).AddComponent<Button>();
             b.onClick.AddListener(click);
-            if (key != null) Loc(b.gameObject, name + "Label", key);
+            if (key != null)
+                Loc(b.gameObject, name + "Label", key);
             return b;
         }
 

@@ -17,7 +17,15 @@ namespace Host
         static string bootOutput = "";
 
         // What Boot printed (the logo scene's first messages).
-        public string Output { get { string s = bootOutput; bootOutput = ""; return s; } }
+        public string Output
+        {
+            get
+            {
+                string s = bootOutput;
+                bootOutput = "";
+                return s;
+            }
+        }
 
         public static void Boot()
         {
@@ -42,20 +50,27 @@ namespace Host
                 initialStatics = new Dictionary<FieldInfo, object>();
                 foreach (Type t in typeof(GameMaster).Assembly.GetTypes())
                 {
-                    if (t.ContainsGenericParameters) continue;
+                    if (t.ContainsGenericParameters)
+                        continue;
                     RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+                    {
+                        if (!f.IsLiteral && !f.IsInitOnly)
+                            initialStatics[f] = f.GetValue(null);
+                    }
                 }
             }
             foreach (KeyValuePair<FieldInfo, object> p in initialStatics)
+            {
                 p.Key.SetValue(null, p.Value is IList ? Activator.CreateInstance(p.Value.GetType()) : p.Value);
+            }
         }
 
         public string Do(string line)
         {
             string[] w = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0) return "";
+            if (w.Length == 0)
+                return "";
             string arg = w.Length > 1 ? w[1].Trim() : "";
             return Capture(() =>
             {
@@ -111,17 +126,23 @@ namespace Host
             var sb = new StringBuilder();
             foreach (GameObject go in Engine.Objects)
             {
-                if (!Shown(go)) continue;
+                if (!Shown(go))
+                    continue;
                 Text t = go.GetComponent<Text>();
-                if (t != null && t.enabled) sb.AppendLine("text " + go.name + ": " + t.text.Replace("\n", " / "));
+                if (t != null && t.enabled)
+                    sb.AppendLine("text " + go.name + ": " + t.text.Replace("\n", " / "));
                 TextMesh m = go.GetComponent<TextMesh>();
-                if (m != null && m.text != "") sb.AppendLine("text " + go.name + ": " + m.text.Replace("\n", " / "));
+                if (m != null && m.text != "")
+                    sb.AppendLine("text " + go.name + ": " + m.text.Replace("\n", " / "));
                 Button b = go.GetComponent<Button>();
-                if (b != null && b.enabled) sb.AppendLine("button " + go.name + (b.interactable ? ": can press" : ": can't press"));
+                if (b != null && b.enabled)
+                    sb.AppendLine("button " + go.name + (b.interactable ? ": can press" : ": can't press"));
                 Camera c = go.GetComponent<Camera>();
-                if (c != null && c.enabled) sb.AppendLine("camera " + go.name);
+                if (c != null && c.enabled)
+                    sb.AppendLine("camera " + go.name);
                 AudioSource a = go.GetComponent<AudioSource>();
-                if (a != null && a.isPlaying && a.clip != null) sb.AppendLine("audio " + a.clip.name);
+                if (a != null && a.isPlaying && a.clip != null)
+                    sb.AppendLine("audio " + a.clip.name);
             }
             return sb.ToString();
         }
@@ -142,7 +163,10 @@ namespace Host
             catch (Exception e)
             {
                 // As the engine does, a script's exception is printed and the game goes on.
-                while (e.InnerException != null) e = e.InnerException;
+                while (e.InnerException != null)
+                {
+                    e = e.InnerException;
+                }
                 Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
             }
             finally { Console.SetOut(old); }
