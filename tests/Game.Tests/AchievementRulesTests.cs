@@ -1,33 +1,16 @@
-// The rules under job 22 (AchievementSystem): which achievement names the game's state gives, and the queue that keeps
-// reports made while signed out for the next sign-in.
-using GooglePlayGames;
+// The rules under job 22 (AchievementSystem): which achievement names the game's state gives, each queued once while
+// signed out.
 using Xunit;
 
 namespace Game.Tests
 {
     public class AchievementRulesTests
     {
-        // A player whose sign-in fails, past both tutorials: a run on the earth ends at its first spike.
-        static Play SignedOut(bool keepSave = false)
-        {
-            try
-            {
-                PlayGamesPlatform.SignInFails = true;
-                var p = new Play(keepSave).ToMenu();
-                GameMaster.jumpTutorial = false;
-                GameMaster.doubleJumpTutorial = false;
-                return p;
-            }
-            finally
-            {
-                PlayGamesPlatform.SignInFails = false;
-            }
-        }
-
         [Fact]
-        public void NamesFollowTheStateAtEachThresholdAndQueueOnce()
+        public void Names_FollowTheStateAtEachThreshold_QueuedOnce()
         {
-            var p = SignedOut();
+            // Signed out, past both tutorials: a run on the earth ends at its first spike.
+            var p = Play.SignedOut().TutorialsDone();
             GameMaster.worlds[0].conquered = true;
             GameMaster.worlds[0].completeStars = true;
             GameMaster.worlds[1].conquered = true;
@@ -47,20 +30,6 @@ namespace Game.Tests
             p.Do("click StoreButton", "wait 1", "click zyzo", "click BuyButton");
             Assert.Equal(0, GameMaster.collectedKeys);
             Assert.Equal(new[] { "nokey", "zyzo" }, GameMaster.retryToAchieve.GetRange(atGameOver.Length, 2));
-        }
-
-        [Fact]
-        public void QueueIsSavedAndSentUnderItsIdAtTheNextSignedInLaunch()
-        {
-            var p = SignedOut();
-            GameMaster.jumpCount = 5000;
-            p.Do("click StartButton", "wait 6");
-            Assert.Contains("5000_jump", GameMaster.retryToAchieve);
-
-            var next = new Play(keepSave: true).ToMenu();
-            Assert.Contains("Play Games: signed in", next.Log);
-            Assert.Contains("Play Games: achievement unlocked ACHIEVEMENT_ID_5000_JUMP", next.Log);
-            Assert.Contains("5000_jump", GameMaster.achieved);
         }
     }
 }

@@ -1,10 +1,11 @@
-// Jobs 1-9 of design.md section 9 (start, launch and resume, a run, dying, stars, conquering a world, switching worlds,
+// Jobs 1-9 (start, launch and resume, a run, dying, stars, conquering a world, switching worlds,
 // settings, pause), each played through the scenes host/ builds, as a player would.
 using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
@@ -41,7 +42,9 @@ namespace Game.Tests
             string look = p.Look();
             foreach (string s in new[] { "StarText: 0", "KeyText: 2", "NextLifeText: Full", "ScoreText: Welcome to",
                 "MaxScoreText: The Earth", "LevelStarsText: 0/12", "button StartButton: can press" })
+            {
                 Assert.Contains(s, look);
+            }
 
             RunUntilScore(p, 3);                              // the two tutorials and a spike, then a fall
             int stars = GameMaster.collectedStars;
@@ -61,7 +64,7 @@ namespace Game.Tests
         [Fact]
         public void Run_SpendsLife_SpawnsOnLevelTimes_JumpsAndScores()
         {
-            var p = Menu(tutorialsDone: true);
+            var p = new Play().ToMenu().TutorialsDone();
             p.Do("click StartButton");
             Assert.Equal(4, GameMaster.life);
             Assert.Contains("left to refuel", p.Look());
@@ -82,7 +85,11 @@ namespace Game.Tests
             Assert.True(single > ground + 1);
             p.Do("key Space");                                // in the air: the double jump lifts again
             float top = 0;
-            Until(p, () => { top = Math.Max(top, Body().position.y); return false; }, 0.5f);
+            Until(p, () =>
+            {
+                top = Math.Max(top, Body().position.y);
+                return false;
+            }, 0.5f);
             Assert.True(top > ground + 2.2f, "double jump peak " + (top - ground));
 
             Assert.True(Until(p, () => GameController.gc.score == 1, 2));
@@ -93,7 +100,7 @@ namespace Game.Tests
         [Fact]
         public void Die_GameOverWithBestScoreFlag_MenuBack()
         {
-            var p = Menu(tutorialsDone: true);
+            var p = new Play().ToMenu().TutorialsDone();
             RunUntilScore(p, 2);
             Assert.True(GameController.gc.gameover);
             Assert.Equal(2, GameMaster.worlds[0].bestScore);
@@ -115,7 +122,7 @@ namespace Game.Tests
         [Fact]
         public void Stars_CollectedOncePerObstacle_Remembered()
         {
-            var p = Menu(tutorialsDone: true);
+            var p = new Play().ToMenu().TutorialsDone();
             RunUntilScore(p, 1);
             Assert.Equal(1, GameMaster.collectedStars);
             Assert.False(GameMaster.worldsStar[0][0]);
@@ -161,7 +168,7 @@ namespace Game.Tests
         [Fact]
         public void SwitchWorlds_ArrowsAndSidePanel_LockedAndUnderConstruction()
         {
-            var p = Menu();
+            var p = new Play().ToMenu();
             p.Do("key RightArrow", "wait 2");
             Assert.Equal(1, ChangeWorld.change.worldIndex);
             Assert.Equal(BackgroundChanger.bc.skycolors[1], Camera.main.backgroundColor);   // the new world's sky
@@ -190,7 +197,7 @@ namespace Game.Tests
         [Fact]
         public void Settings_MusicAndSoundToggles_Saved()
         {
-            var p = Menu();
+            var p = new Play().ToMenu();
             p.Do("click SettingsButton", "wait 1");
             p.Do("click MusicButton", "wait 0.1");
             Assert.False(GameMaster.music);
@@ -216,7 +223,7 @@ namespace Game.Tests
         [Fact]
         public void Pause_ButtonEscapeAndBackground_FreezeAndResume()
         {
-            var p = Menu(tutorialsDone: true);
+            var p = new Play().ToMenu().TutorialsDone();
             p.Do("click StartButton", "wait 1.2");          // the pause button grows in after 1 s
             p.Do("click PauseButton");
             AssertPaused(p, true);
@@ -245,17 +252,6 @@ namespace Game.Tests
         }
 
         // ---- Shared helpers (CoreRulesTests uses them too).
-
-        internal static Play Menu(bool tutorialsDone = false)
-        {
-            var p = new Play().ToMenu();
-            if (tutorialsDone)
-            {
-                GameMaster.jumpTutorial = false;
-                GameMaster.doubleJumpTutorial = false;
-            }
-            return p;
-        }
 
         // Starts a run, jumps the obstacles until the score reaches `score`, then stops jumping until the fall.
         internal static void RunUntilScore(Play p, int score)
@@ -296,8 +292,6 @@ namespace Game.Tests
             return false;
         }
 
-        internal static Transform Body() { return CharacterMovement.cm.transform; }
-
         internal static GameObject Obstacle(int i) { return SpawnObstacles.sobs.levelObstacles[i]; }
 
         internal static int ActiveObstacles()
@@ -305,7 +299,9 @@ namespace Game.Tests
             Transform pool = SpawnObstacles.sobs.spawnPosParent.transform;
             int n = 0;
             for (int i = 0; i < pool.childCount; i++)
+            {
                 if (pool.GetChild(i).gameObject.activeSelf) n++;
+            }
             return n;
         }
     }

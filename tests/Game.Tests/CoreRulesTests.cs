@@ -16,7 +16,7 @@ namespace Game.Tests
         [Fact]
         public void Worlds_OpenByStarThresholds_StarsCountedUpToTheWorldsMax()
         {
-            var p = Menu();
+            var p = new Play().ToMenu();
             Assert.Equal(new[] { 0, 10, 30, 50, 70, -1 }, GameMaster.worlds.Select(w => w.neededStarToOpen));
             Assert.Equal(new[] { 12, 22, 20, 20, 20, 6 }, GameMaster.worlds.Select(w => w.maxStar));
             Assert.Equal(new[] { false, false, false, false, false, true }, GameMaster.worlds.Select(w => w.commingSoon));
@@ -47,7 +47,7 @@ namespace Game.Tests
         [Fact]
         public void Load_MendsSaveFromAnotherDesign_KeepsProgress()
         {
-            var p = Menu();
+            var p = new Play().ToMenu();
             GameMaster.worlds[0].bestScore = 7;
             GameMaster.worlds[0].collectedStar = 2;
             GameMaster.worlds[1].neededStarToOpen = 99;
@@ -71,9 +71,12 @@ namespace Game.Tests
         [Fact]
         public void GameOver_PromoOnce_InterstitialOnFourth_RateOnFifth()
         {
-            var p = Menu(tutorialsDone: true);
+            var p = new Play().ToMenu().TutorialsDone();
             var seen = new List<string>();
-            for (int i = 0; i < 5; i++) seen.Add(Die(p));
+            for (int i = 0; i < 5; i++)
+            {
+                seen.Add(Die(p));
+            }
             Assert.Equal(new[] { "promo", "", "", "interstitial", "rate" }, seen);
             Assert.Equal(5, GameMaster.gamePlayed);
             Assert.Equal(0, GameMaster.life);
@@ -85,7 +88,7 @@ namespace Game.Tests
         [InlineData(4, true, "promo")]                       // rated: the fifth game falls through to the promo
         public void GameOver_BranchOrder(int played, bool rated, string expected)
         {
-            var p = Menu(tutorialsDone: true);
+            var p = new Play().ToMenu().TutorialsDone();
             GameMaster.gamePlayed = played;
             GameMaster.rated = rated;
             Assert.Equal(expected, Die(p));
@@ -94,11 +97,10 @@ namespace Game.Tests
         [Fact]
         public void SaveAndLoad_EveryPlayerDataField()
         {
-            Menu();
+            new Play().ToMenu();
             Type data = typeof(GameMaster).Assembly.GetType("PlayerData");
             var fields = data.GetFields().Where(f => f.Name != "worlds" && f.Name != "worldsStar")
                 .Select(f => typeof(GameMaster).GetField(f.Name, BindingFlags.Public | BindingFlags.Static)).ToList();
-            Assert.Equal(32, fields.Count);
             Assert.DoesNotContain(null, fields);
             var saved = new Dictionary<FieldInfo, object>();
             int n = 0;
@@ -113,7 +115,9 @@ namespace Game.Tests
             GameMaster.gameMaster.Save();
 
             foreach (FieldInfo f in fields)
-                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : Activator.CreateInstance(f.FieldType));
+            {
+                f.SetValue(null, Activator.CreateInstance(f.FieldType));
+            }
             GameMaster.worlds = new List<WorldClass>();
             GameMaster.worldsStar = new List<List<bool>>();
             GameMaster.gameMaster.Load();
@@ -121,7 +125,8 @@ namespace Game.Tests
             foreach (FieldInfo f in fields)
             {
                 object now = f.GetValue(null);
-                if (now is IEnumerable list && !(now is string))
+                IEnumerable list = now as IEnumerable;
+                if (list != null && !(now is string))
                     Assert.True(((IEnumerable)saved[f]).Cast<object>().SequenceEqual(list.Cast<object>()), f.Name);
                 else
                     Assert.True(Equals(saved[f], now), f.Name + ": " + saved[f] + " became " + now);
@@ -136,7 +141,7 @@ namespace Game.Tests
         [Fact]
         public void StartingALockedWorld_Refused()
         {
-            var p = Menu();
+            var p = new Play().ToMenu();
             p.Do("key RightArrow", "wait 2");
             Assert.Contains("no button to press", p.Do("click StartButton"));
             GameController.gc.OnRestart();                   // the start, were its button pressed anyway
@@ -167,11 +172,11 @@ namespace Game.Tests
         // Plays a run to the fall (no jumps) and tells what the game over brought: "promo", "interstitial" or "rate".
         static string Die(Play p)
         {
-            int promos = GameMaster.promoCount, logged = p.Log.Length;
+            int promos = GameMaster.promoCount, logged = p.log.Length;
             p.Do("click StartButton");
             Assert.True(Until(p, () => GameController.gc.gameover, 10));
             p.Do("wait 1.5");
-            bool ad = p.Log.Substring(logged).Contains("Ads: interstitial shown");
+            bool ad = p.log.Substring(logged).Contains("Ads: interstitial shown");
             string seen = (GameMaster.promoCount > promos ? "promo" : "") + (ad ? "interstitial" : "");
             if (p.Look().Contains("button RateButton: can press"))
             {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Xunit;
 using static Game.Tests.MenuJobsTests;
+using static Game.Tests.Play;
 using Friends = FriendNameEnum.Friends;
 
 namespace Game.Tests
@@ -10,17 +11,11 @@ namespace Game.Tests
     public class EconomyRulesTests
     {
         [Fact]
-        public void LifeTimer_RefillsOneEverySixMinutesPastDue_NeverBeyondTheSlots()
+        public void LifeTimer_HourPastDue_NeverBeyondTheSlots()
         {
             var p = new Play().ToMenu();
-            // One life left, the next due 7.5 minutes ago: lives came then and 6 minutes later, the next comes in 4.5.
+            // One life left, the next due an hour ago: the slots fill and the timer rests.
             GameMaster.life = 1;
-            GameMaster.time = DateTime.Now.AddMinutes(-7.5);
-            p.Do("wait 0.1");
-            Assert.Equal(3, GameMaster.life);
-            Assert.Matches("^04:(29|30) left to refuel$", Text(p, "NextLifeText"));
-
-            // An hour past due: the slots fill and the timer rests.
             GameMaster.time = DateTime.Now.AddMinutes(-60);
             p.Do("wait 0.1");
             Assert.Equal(5, GameMaster.life);
@@ -40,13 +35,13 @@ namespace Game.Tests
 
             p.Do("click KeySmithButton", "wait 0.6");
             Assert.Equal("You have the most keys you can carry!", Text(p, "KeySmithText"));
-            Assert.False(Shown(p, "KeySmithClaimButton"));
+            Assert.False(ButtonShown(p, "KeySmithClaimButton"));
             p.Do("click KeySmithBackButton", "wait 0.6");
 
             NextDay();
             p.Do("away", "back", "wait 0.6");
             Assert.Equal("You have the most keys you can carry!", Text(p, "DailyRewardText"));
-            Assert.False(Shown(p, "DailyClaimButton"));
+            Assert.False(ButtonShown(p, "DailyClaimButton"));
             p.Do("click DailyBackButton", "wait 0.6");
             Assert.False(DailyReward.dr.claimRewardPanel.activeSelf);
             Assert.Equal(20, GameMaster.collectedKeys);

@@ -1,8 +1,9 @@
-// Jobs 10-18 (design.md 9), one test each, through the menu of the scenes that host/ builds.
+// Jobs 10-18, one test each, through the menu of the scenes that host/ builds.
 using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
+using static Game.Tests.Play;
 using Friends = FriendNameEnum.Friends;
 
 namespace Game.Tests
@@ -28,7 +29,7 @@ namespace Game.Tests
         public void Lives_RunSpendsOne_SavedTimerRefills_VideoRefuels()
         {
             var p = new Play().ToMenu();
-            Returning();
+            p.TutorialsDone();
             p.Do("click StartButton", "wait 1");
             Assert.Equal(4, GameMaster.life);
             Assert.StartsWith("05:5", Text(p, "NextLifeText"));
@@ -45,12 +46,12 @@ namespace Game.Tests
             GameMaster.life = 1;
             p.Do("click StartButton", "wait 6");
             Assert.Equal(0, GameMaster.life);
-            Assert.True(Shown(p, "VideoButton"));
-            Assert.False(Shown(p, "StartButton"));
+            Assert.True(ButtonShown(p, "VideoButton"));
+            Assert.False(ButtonShown(p, "StartButton"));
             p.Do("click VideoButton", "wait 1");
             Assert.Equal(5, GameMaster.life);
             Assert.Equal("Full", Text(p, "NextLifeText"));
-            Assert.True(Shown(p, "StartButton"));
+            Assert.True(ButtonShown(p, "StartButton"));
         }
 
         [Fact]
@@ -89,7 +90,7 @@ namespace Game.Tests
             p.Do("click QuitNoButton", "wait 0.6");
             p.Do("click KeySmithButton", "wait 0.6");
             Assert.Equal("The key smith is closed. Come back tomorrow!", Text(p, "KeySmithText"));
-            Assert.False(Shown(p, "KeySmithClaimButton"));
+            Assert.False(ButtonShown(p, "KeySmithClaimButton"));
             p.Do("click KeySmithBackButton", "wait 0.6");
             Assert.False(KeySmithClass.ksc.claimRewardPanel.activeSelf);
             Assert.Equal(4, GameMaster.collectedKeys);
@@ -105,7 +106,9 @@ namespace Game.Tests
             p.Do("click ChanceButton", "wait 2.6");
             int shown = 0;
             foreach (string t in new[] { "JackPotLifeText", "JackPotStarText", "JackPotKeyText" })
+            {
                 if (Text(p, t) != null) shown++;
+            }
             Assert.Equal(1, shown);
             p.Do("click BackToWorldButton");
             Assert.Contains("camera MainCamera", p.Look());
@@ -130,11 +133,13 @@ namespace Game.Tests
             Assert.True(Friend("zyzo").selectedTick.activeSelf);
             Assert.False(Friend("bobo").selectedTick.activeSelf);
 
-            var labels = new[] { ("knox", "Share to unlock"), ("maxx", "Rate us to unlock"), ("nana", "Remove ads to unlock"), ("tisa", "Remove ads to unlock") };
-            foreach (var (name, label) in labels)
+            string[] names = { "knox", "maxx", "nana", "tisa" };
+            string[] labels = { "Share to unlock", "Rate us to unlock", "Remove ads to unlock", "Remove ads to unlock" };
+            for (int i = 0; i < names.Length; i++)
             {
+                string name = names[i];
                 p.Do("click " + name);
-                Assert.Equal(label, Text(p, "UnlockText"));
+                Assert.Equal(labels[i], Text(p, "UnlockText"));
                 p.Do("click BuyButton");
                 Assert.DoesNotContain(Enum.Parse<Friends>(name), GameMaster.buyedCharacters);
             }
@@ -157,12 +162,12 @@ namespace Game.Tests
             string said = p.Do("click PurchaseBuyButton", "wait 0.1");
             Assert.Contains("OnPurchaseFailed: FAIL. Product: 'noads', PurchaseFailureReason: PaymentDeclined", said);
             Assert.False(GameMaster.purchased);
-            Assert.True(Shown(p, "PurchaseBuyButton"));
+            Assert.True(ButtonShown(p, "PurchaseBuyButton"));
 
             Grant();
             Assert.True(GameMaster.purchased);
             Assert.Equal("OK", Text(p, "NoAdDoneText"));
-            Assert.False(Shown(p, "PurchaseBuyButton"));
+            Assert.False(ButtonShown(p, "PurchaseBuyButton"));
             Assert.Equal(6, GameMaster.maxLife);
             Assert.Equal(6, GameMaster.life);
             Assert.Equal(6, LifeManager.lm.mainLife.transform.childCount);
@@ -178,7 +183,7 @@ namespace Game.Tests
             }
 
             // No interstitial on pause any more (one would take the ad permission at once).
-            Returning();
+            p.TutorialsDone();
             p.Do("click StoreCloseButton", "wait 0.6", "click StartButton", "wait 2", "click PauseButton");
             Assert.True(GameController.gc.pausePanel.activeSelf);
             Assert.True(GameController.gc.homePermission);
@@ -188,7 +193,7 @@ namespace Game.Tests
         public void RateUs_PopupOnTheFifthGame_RatingUnlocksMaxx()
         {
             var p = new Play().ToMenu();
-            Returning();
+            p.TutorialsDone();
             GameMaster.gamePlayed = 4;
             p.Do("click StartButton", "wait 6");
             Assert.Equal("Rate Us", Text(p, "RateUsText"));
@@ -205,14 +210,11 @@ namespace Game.Tests
         [InlineData("zh_CN.UTF-8", "https://weibo.com/exampleofficial?topnav=1&wvr=6&topsug=1")]
         public void LikeButton_OpensThePageOfThePhonesLanguage(string locale, string url)
         {
-            string old = Environment.GetEnvironmentVariable("LC_ALL");
-            Environment.SetEnvironmentVariable("LC_ALL", locale);
-            try
+            InLocale(locale, () =>
             {
                 var p = new Play().ToMenu();
                 Assert.Contains("Opening URL: " + url + "\n", p.Do("click LikeButton"));
-            }
-            finally { Environment.SetEnvironmentVariable("LC_ALL", old); }
+            });
         }
 
         // ---- Helpers shared with EconomyRulesTests.
@@ -222,17 +224,10 @@ namespace Game.Tests
         {
             string head = "text " + name + ": ";
             foreach (string line in p.Look().Split('\n'))
+            {
                 if (line.StartsWith(head)) return line.Substring(head.Length).TrimEnd('\r');
+            }
             return null;
-        }
-
-        internal static bool Shown(Play p, string button) { return p.Look().Contains("button " + button + ":"); }
-
-        // A player who has done the two jump tutorials (runs can be paused, and a run without jumps ends at the first spike).
-        internal static void Returning()
-        {
-            GameMaster.jumpTutorial = false;
-            GameMaster.doubleJumpTutorial = false;
         }
 
         // The calendar moves to the day after the last play, with today's reward not collected.
@@ -247,7 +242,9 @@ namespace Game.Tests
         {
             Transform lcd = StoreHandler.sh.lcd.transform;
             for (int i = 0; i < lcd.childCount; i++)
+            {
                 if (lcd.GetChild(i).name == name) return lcd.GetChild(i).GetComponent<FriendsClass>();
+            }
             return null;
         }
 

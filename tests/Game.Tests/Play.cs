@@ -1,7 +1,10 @@
 // Drives the scenes that host/ builds, as a player would, with a fresh save folder unless told to keep it.
 using System;
 using System.IO;
+using System.Reflection;
+using GooglePlayGames;
 using Host;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,8 +13,8 @@ namespace Game.Tests
 {
     public class Play
     {
-        public readonly Session Session = new Session();
-        public string Log = "";
+        public readonly Session session = new Session();
+        public string log = "";
 
         public Play(bool keepSave = false)
         {
@@ -21,7 +24,7 @@ namespace Game.Tests
                 Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
             }
             Session.Boot();
-            Log += Session.Output;
+            log += session.Output;
         }
 
         public static string SaveFolder { get { return Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH"); } }
@@ -30,8 +33,11 @@ namespace Game.Tests
         public string Do(params string[] commands)
         {
             string printed = "";
-            foreach (string c in commands) printed += Session.Do(c);
-            Log += printed;
+            foreach (string c in commands)
+            {
+                printed += session.Do(c);
+            }
+            log += printed;
             return printed;
         }
 
@@ -43,5 +49,58 @@ namespace Game.Tests
             Do("wait 8");
             return this;
         }
+
+        // A player who has done the two jump tutorials (runs can be paused, and a run without jumps ends at the first spike).
+        public Play TutorialsDone()
+        {
+            GameMaster.jumpTutorial = false;
+            GameMaster.doubleJumpTutorial = false;
+            return this;
+        }
+
+        // A new player at the menu whose sign-in to Play Games failed at launch.
+        public static Play SignedOut()
+        {
+            try
+            {
+                PlayGamesPlatform.SignInFails = true;
+                return new Play().ToMenu();
+            }
+            finally
+            {
+                PlayGamesPlatform.SignInFails = false;
+            }
+        }
+
+        // Runs the action with the phone's language set by the locale, then puts the locale back.
+        public static void InLocale(string locale, Action act)
+        {
+            string old = Environment.GetEnvironmentVariable("LC_ALL");
+            try
+            {
+                Environment.SetEnvironmentVariable("LC_ALL", locale);
+                act();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LC_ALL", old);
+            }
+        }
+
+        // What the action printed (calls made outside the host's commands), caught by the host's Session.Capture.
+        public static string Capture(Action act)
+        {
+            MethodInfo capture = typeof(Session).GetMethod("Capture", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return (string)capture.Invoke(null, new object[] { act });
+        }
+
+        // The character's body (child 0 of GameController's character), found before the first run too.
+        public static Transform Body() { return GameController.gc.character.transform.GetChild(0); }
+
+        // Whether an active object of that name is in the scene.
+        public static bool ObjectActive(string name) { return GameObject.Find(name) != null; }
+
+        // Whether the screen shows a button of that name, pressable or not.
+        public static bool ButtonShown(Play p, string button) { return p.Look().Contains("button " + button + ":"); }
     }
 }
