@@ -154,7 +154,7 @@ namespace Host
             return go.activeInHierarchy && s.x != 0 && s.y != 0;
         }
 
-        static string Capture(Action act)
+        public static string Capture(Action act)
         {
             TextWriter old = Console.Out;
             var sw = new StringWriter();

@@ -11,7 +11,7 @@ namespace GooglePlayGames
     public class PlayGamesPlatform
     {
         // Test switch.
-        public static bool SignInFails;
+        public static bool signInFails;
 
         static PlayGamesPlatform instance;
 
@@ -50,7 +50,7 @@ namespace GooglePlayGames
 
         public void Authenticate(Action<bool> callback)
         {
-            bool success = !SignInFails;
+            bool success = !signInFails;
             LaterFrames.Run(() =>
             {
                 authenticated = success;

@@ -10,7 +10,7 @@ namespace Heyzap
         public const int FLAG_NO_OPTIONS = 0;
 
         // Test switches.
-        public static bool AdsUnavailable;
+        public static bool adsUnavailable;
 
         internal static bool started;
 
@@ -33,7 +33,7 @@ namespace Heyzap
 
         public static bool IsAvailable()
         {
-            return HeyzapAds.started && !HeyzapAds.AdsUnavailable;
+            return HeyzapAds.started && !HeyzapAds.adsUnavailable;
         }
 
         public static void Show()
@@ -75,7 +75,7 @@ namespace Heyzap
 
         public static bool IsAvailable()
         {
-            return fetched && !HeyzapAds.AdsUnavailable;
+            return fetched && !HeyzapAds.adsUnavailable;
         }
 
         public static void Show()

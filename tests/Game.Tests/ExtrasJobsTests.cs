@@ -61,7 +61,7 @@ namespace Game.Tests
             var p = new Play().ToMenu();
             try
             {
-                HeyzapAds.AdsUnavailable = true;
+                HeyzapAds.adsUnavailable = true;
                 p.Do("click JackPotButton", "wait 0.6");
                 string look = p.Look();
                 Assert.Contains("text WatchLaterText: No video right now. Please try again later!", look);
@@ -78,7 +78,7 @@ namespace Game.Tests
             }
             finally
             {
-                HeyzapAds.AdsUnavailable = false;
+                HeyzapAds.adsUnavailable = false;
             }
         }
 
@@ -213,7 +213,7 @@ namespace Game.Tests
             var p = new Play().ToMenu();
             Assert.Contains("Analytics user property: sign_up_method = Memo", p.log);
             Assert.Same(AnalyticsManager._Instance, GameObject.Find("Analytics").GetComponent<AnalyticsManager>());
-            string events = Capture(() =>
+            string events = Session.Capture(() =>
             {
                 AnalyticsManager._Instance.LogEvent("level_start", "world", 2);
                 AnalyticsManager._Instance.LogEvent("score", "best", 1.5f);
@@ -236,7 +236,7 @@ namespace Game.Tests
             Assert.Equal(1, GameMaster.promoCount);
 
             GameObject phoneSide = GameObject.Find("AlvaraPromoManager");
-            string said = Capture(() =>
+            string said = Session.Capture(() =>
             {
                 phoneSide.SendMessage("pushInitSuccess", null);
                 phoneSide.SendMessage("pushShowSuccess", null);

@@ -1,7 +1,6 @@
 // Drives the scenes that host/ builds, as a player would, with a fresh save folder unless told to keep it.
 using System;
 using System.IO;
-using System.Reflection;
 using GooglePlayGames;
 using Host;
 using UnityEngine;
@@ -63,12 +62,12 @@ namespace Game.Tests
         {
             try
             {
-                PlayGamesPlatform.SignInFails = true;
+                PlayGamesPlatform.signInFails = true;
                 return new Play().ToMenu();
             }
             finally
             {
-                PlayGamesPlatform.SignInFails = false;
+                PlayGamesPlatform.signInFails = false;
             }
         }
 
@@ -85,13 +84,6 @@ namespace Game.Tests
             {
                 Environment.SetEnvironmentVariable("LC_ALL", old);
             }
-        }
-
-        // What the action printed (calls made outside the host's commands), caught by the host's Session.Capture.
-        public static string Capture(Action act)
-        {
-            MethodInfo capture = typeof(Session).GetMethod("Capture", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            return (string)capture.Invoke(null, new object[] { act });
         }
 
         // The character's body (child 0 of GameController's character), found before the first run too.
