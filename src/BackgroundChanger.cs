@@ -63,6 +63,7 @@ public class BackgroundChanger : MonoBehaviour
 
         Go.to(sky.GetComponent<Camera>(), 1f, new GoTweenConfig().colorProp("backgroundColor", skycolors[ChangeWorld.change.worldIndex]).setEaseType(GoEaseType.Linear));
 
+        tempCol = skycolors[ChangeWorld.change.worldIndex];
         Go.to(this, 1f, new GoTweenConfig()
             .colorProp("BGColor", tempCol).setEaseType(GoEaseType.Linear));
         Go.to(transform, 1f, new GoTweenConfig()

@@ -187,6 +187,7 @@ public class CharacterMovement : MonoBehaviour
                 if (tempTouched)
                 {
                     isTouched = true;
+                    break;
                 }
                 else
                 {

@@ -65,6 +65,7 @@ public class CreditsHandler : MonoBehaviour {
     void ResetPanels()
     {
         WorldsSidePanelScript.wsp.ChangePosition(WorldsSidePanelScript.states.close, GoEaseType.BackIn);
+        Go.killAllTweensWithTarget(creditHolder.transform);
         creditHolder.transform.localScale = Vector3.zero;
     }
 

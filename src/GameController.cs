@@ -375,7 +375,7 @@ public class GameController : MonoBehaviour
             canRotate = false;
             character.SetActive(false);
             bloodParticle.GetComponent<ParticleSystem>().Stop();
-            Go.to(mainCam.transform, 2f, new GoTweenConfig().localRotation(new Vector3(transform.localRotation.x, transform.localRotation.y, 0), false).onComplete(AfterCompleteZeroRotCam).setEaseType(GoEaseType.BackInOut));
+            Go.to(mainCam.transform, 2f, new GoTweenConfig().localRotation(new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, 0), false).onComplete(AfterCompleteZeroRotCam).setEaseType(GoEaseType.BackInOut));
             completeLevelText.transform.localScale = Vector3.zero;
         }
     }

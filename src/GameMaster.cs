@@ -65,6 +65,7 @@ public class GameMaster : MonoBehaviour
         else if(gameMaster != this)
         {
             Destroy(gameObject);
+            return;
         }
 
         if (!IsFileExists())

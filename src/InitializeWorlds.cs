@@ -116,7 +116,8 @@ public class InitializeWorlds : MonoBehaviour {
         {
             while (GameMaster.worlds.Count > worlds.Count)      //Delete all worlds that is not exists in C.S.
             {
-                GameMaster.worlds.RemoveAt(GameMaster.worlds.Count - 1);
+                int gone = GameMaster.worlds.FindLastIndex(w => !worlds.Exists(c => c.levelIndex == w.levelIndex));
+                GameMaster.worlds.RemoveAt(gone >= 0 ? gone : GameMaster.worlds.Count - 1);
             }
         }
     }

@@ -24,6 +24,7 @@ public class JumpTutorial : MonoBehaviour
         }
         text.SetActive(false);
         onTut = false;
+        done = false;
     }
 
     private void OnTriggerEnter2D(Collider2D col)
@@ -67,6 +68,7 @@ public class JumpTutorial : MonoBehaviour
                 }
 
                 CharacterMovement.cm.ResetJump(false);
+                text.SetActive(false);
                 done = true;
             }
         }

@@ -25,7 +25,7 @@ public class KeySmithClass : MonoBehaviour
     {
         if(isKeySmithShown)
         {
-            if(GameMaster.collectedKeys != GameMaster.maxCollectedKey)
+            if(GameMaster.collectedKeys != GameMaster.maxCollectedKey && backButton.interactable)
             {
                 claimButton.interactable = true;
             }
@@ -141,6 +141,7 @@ public class KeySmithClass : MonoBehaviour
         keyImage.SetActive(true);
         keyImage.transform.localScale = Vector3.one;
         keyImage.transform.localPosition = new Vector3(0, 40, 0);
+        Go.killAllTweensWithTarget(claimHolder.transform);
         claimHolder.transform.localScale = Vector3.zero;
         mainPanel.transform.localScale = Vector3.one;
     }

@@ -86,6 +86,7 @@ public class LogoScript : MonoBehaviour
                 if (isTouch)
                 {
                     isTouched = true;
+                    break;
                 }
                 else
                 {
@@ -139,6 +140,7 @@ public class LogoScript : MonoBehaviour
     void StartTheGame(object obj)
     {
         KillAllTwins();
+        Go.killAllTweensWithTarget(fadePanel.GetComponent<Image>());
 
         loadingGo.transform.localScale = Vector2.zero;
         loadingGo.SetActive(true);

@@ -6,7 +6,7 @@ public class MainCamPlayerFollower : MonoBehaviour
     public GameObject player;
     public float yOffset;
 
-    Vector3 playerPos;
+    Vector3 playerPos = new Vector3(0, 0, -10f);
 
     public bool canFollow;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class NativeReviewRequest
+public class NativeReviewRequest : MonoBehaviour
 {
     #region Single
     public static NativeReviewRequest _Instance;
@@ -22,7 +22,7 @@ public class NativeReviewRequest
             float v = -1f;
             string str = SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty);
 
-            float.TryParse(str.Substring(0, 1), out v);
+            float.TryParse(str.Split('.')[0], out v);
             return v;
         }
     }

@@ -98,6 +98,7 @@ public class PurchaseHandler : MonoBehaviour
     void ResetPanels()
     {
         WorldsSidePanelScript.wsp.ChangePosition(WorldsSidePanelScript.states.close, GoEaseType.BackIn);
+        Go.killAllTweensWithTarget(purchaseHolder.transform);
         purchaseHolder.transform.localScale = Vector3.zero;
 
         if (GameMaster.purchased)

@@ -58,6 +58,7 @@ public class RateUsHandler : MonoBehaviour
 
     void ResetPanels()
     {
+        Go.killAllTweensWithTarget(rateUsHolder.transform);
         rateUsHolder.transform.localScale = Vector3.zero;
     }
 

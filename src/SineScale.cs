@@ -39,7 +39,7 @@ public class SineScale : MonoBehaviour {
 	void Update ()
 	{
 
-		if (!GameController.gc.pause || (stopOnGameover && GameController.gc.gameover)) {
+		if (!GameController.gc.pause && !(stopOnGameover && GameController.gc.gameover)) {
 			timer += Time.deltaTime;
 			if (vertical && horizontal) {
 				transform.localScale = new Vector2 (Mathf.Clamp (xScale + Mathf.Sin ((timer + randNum) * hSpeed) * hDist / 10, xScale - hDist / 10, xScale + hDist / 10),

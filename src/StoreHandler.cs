@@ -121,6 +121,7 @@ public class StoreHandler : MonoBehaviour {
 
     void ResetPanels()
     {
+        Go.killAllTweensWithTarget(storeHolder.transform);
         storeHolder.transform.localScale = Vector3.zero;
 
     }

@@ -69,7 +69,8 @@ public class WatchLaterHandler : MonoBehaviour
 		WorldsSidePanelScript.wsp.ChangePosition (WorldsSidePanelScript.states.close, GoEaseType.BackIn);
 
 		// Starting from zero scale lets the 0.5 s BackOut tween grow the popup to full size each
-		// time it opens.
+		// time it opens; a close tween still running is stopped first, so it cannot hide the panel.
+		Go.killAllTweensWithTarget (watchHolder.transform);
 		watchHolder.transform.localScale = Vector3.zero;
 
 	}

@@ -43,7 +43,7 @@ public class WorldMaterialChanger : MonoBehaviour {
 
         // With 7 collected stars and 10 needed the world gets lockColor; with 10 or more it gets
         // onColor.
-        if (GameMaster.collectedStars < GameMaster.worlds[ChangeWorld.change.worldIndex].neededStarToOpen)  // if star isn't enough, set color to lock color
+        else if (GameMaster.collectedStars < GameMaster.worlds[ChangeWorld.change.worldIndex].neededStarToOpen)  // if star isn't enough, set color to lock color
             tempCol = lockColor;
         else // otherwise set color to on color
             tempCol = onColor;

@@ -52,6 +52,7 @@ namespace Game.Tests
         public void Jackpot_FillsTheLives_OrGivesAStar_OrOneOrTwoKeys()
         {
             var p = new Play().ToMenu();
+            p.Do("key LeftArrow", "wait 2");                  // the world under construction stays tinted locked
             var seen = new HashSet<string>();
             for (int i = 0; i < 40 && seen.Count < 3; i++)
             {
@@ -71,6 +72,7 @@ namespace Game.Tests
                     Assert.Equal("X1", star);
                     Assert.Equal(stars + 1, GameMaster.collectedStars);
                     Assert.Equal((stars + 1).ToString(), Text(p, "StarText"));
+                    Assert.Equal(WorldMaterialChanger.wmc.lockColor, WorldMaterialChanger.wmc.MatColor);
                     seen.Add("star");
                 }
                 else
