@@ -5,7 +5,7 @@ public class FollowerEnemy : MonoBehaviour
     private GameObject player;
     public GameObject minHeight;
     public GameObject maxHeight;
-    private float startPosY;
+    private float startPosX;
     public float speed = 1f;
     public GameObject lightSprite;
     private bool lightsOn = true;
@@ -27,7 +27,7 @@ public class FollowerEnemy : MonoBehaviour
     }
 
     private void Awake() {
-        startPosY = transform.localPosition.x;
+        startPosX = transform.localPosition.x;
     }
 
     // Use this for initialization

@@ -60,7 +60,7 @@ public class LogoScript : MonoBehaviour
         }
     }
 
-    void KillAllTwins()
+    void KillAllTweens()
     {
         for (int i = 0; i < gos.Count; i++)
         {
@@ -139,7 +139,7 @@ public class LogoScript : MonoBehaviour
 
     void StartTheGame(object obj)
     {
-        KillAllTwins();
+        KillAllTweens();
         Go.killAllTweensWithTarget(fadePanel.GetComponent<Image>());
 
         loadingGo.transform.localScale = Vector2.zero;

@@ -73,7 +73,7 @@ public class MainCamPlayerFollower : MonoBehaviour
 
     public void GoToPosition(Vector3 pos, float delay = 0f)
     {
-        Vector3 positiindion = new Vector3(pos.x, pos.y, -10f);
-        Go.to(transform, 2f, new GoTweenConfig().setDelay(delay).position(positiindion).setEaseType(GoEaseType.CubicInOut));
+        Vector3 position = new Vector3(pos.x, pos.y, -10f);
+        Go.to(transform, 2f, new GoTweenConfig().setDelay(delay).position(position).setEaseType(GoEaseType.CubicInOut));
     }
 }
