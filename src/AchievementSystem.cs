@@ -63,8 +63,7 @@ public class AchievementSystem : MonoBehaviour
 
     public void ReportAchievement(string achievementName)
     {
-        var online = false;
-        online = PlayGamesPlatform.Instance.IsAuthenticated();
+        var online = PlayGamesPlatform.Instance.IsAuthenticated();
         string iosId = achievementName;
 
         if (!GameMaster.achieved.Contains(iosId) && online)

@@ -21,8 +21,7 @@ public class AstroManager : MonoBehaviour
 
         for (int i = 0; i < GameMaster.worlds.Count; i++)
         {
-            bool unlock = false;
-            isBehind.Add(unlock);
+            isBehind.Add(false);
         }
     }
 

@@ -128,8 +128,7 @@ public class ChangeWorld : MonoBehaviour {
         onChange = true;
 
         GameController.gc.OnChangeWorld();
-        int tempIndex = worldIndex - 1;
-        WorldIndexCheck(tempIndex);
+        WorldIndexCheck(worldIndex - 1);
 
 
         CheckStartButton();
@@ -167,8 +166,7 @@ public class ChangeWorld : MonoBehaviour {
         onChange = true;
 
         GameController.gc.OnChangeWorld();
-        int tempIndex = worldIndex + 1;
-        WorldIndexCheck(tempIndex);
+        WorldIndexCheck(worldIndex + 1);
 
         SetWorldPanels();
         AstroManager.am.ChangeShip(worldIndex);
@@ -280,8 +278,7 @@ public class ChangeWorld : MonoBehaviour {
 
             Go.to(worldPanel.transform, 0.5f, new GoTweenConfig().scale(1).setEaseType(GoEaseType.BackOut));
 
-            string neededText = string.Empty;
-            neededText = string.Format(SmartLocalization.LanguageManager.Instance.GetTextValue("needMoreToDiscover"), (GameMaster.worlds[worldIndex].neededStarToOpen - GameMaster.collectedStars).ToString());
+            string neededText = string.Format(SmartLocalization.LanguageManager.Instance.GetTextValue("needMoreToDiscover"), (GameMaster.worlds[worldIndex].neededStarToOpen - GameMaster.collectedStars).ToString());
 
             string thePreText = string.Empty;
             if(SmartLocalization.LanguageManager.Instance.defaultLanguage == "en")

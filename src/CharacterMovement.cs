@@ -183,8 +183,7 @@ public class CharacterMovement : MonoBehaviour
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch t = Input.GetTouch(i);
-                bool tempTouched = t.phase == TouchPhase.Began;
-                if (tempTouched)
+                if (t.phase == TouchPhase.Began)
                 {
                     isTouched = true;
                     break;

@@ -10,7 +10,7 @@ public class DeadTrigger : MonoBehaviour
         {
             GameController.gc.GameOverTrigger(true);
             Vector3 temp = new Vector3(col.transform.localScale.x * 1.6f, col.transform.localScale.y * 1.6f, col.transform.localScale.z);
-            string name = FindParent(col.gameObject);
+            FindParent(col.gameObject);
             Go.to(col.transform, 1f, new GoTweenConfig().scale(temp, false).setEaseType(GoEaseType.Punch));
         }
     }

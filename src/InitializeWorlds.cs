@@ -69,7 +69,6 @@ public class InitializeWorlds : MonoBehaviour {
 
         for (int i = 0; i < worlds.Count; i++)
         {
-            int lvl = worlds[i].levelIndex;
             equal_Found = false;
             for (int j=0;j<count;j++)
             {

@@ -60,9 +60,7 @@ public class KeySmithClass : MonoBehaviour
 
             if(GameMaster.todayKeys < 2 && GameMaster.maxCollectedKey > GameMaster.collectedKeys)   //If player can earn key
             {
-                string txt = string.Empty;
-                txt = string.Format(LanguageManager.Instance.GetTextValue("keysRemainsForToday"), ("X" + (2 - GameMaster.todayKeys).ToString()));
-                menuText.text = txt;
+                menuText.text = string.Format(LanguageManager.Instance.GetTextValue("keysRemainsForToday"), ("X" + (2 - GameMaster.todayKeys).ToString()));
                 backButton.gameObject.transform.localPosition = new Vector3(-88, backButton.gameObject.transform.localPosition.y, 0);
                 keyImage.SetActive(true);
                 claimButton.gameObject.SetActive(true); 

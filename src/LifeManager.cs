@@ -81,11 +81,9 @@ public class LifeManager : MonoBehaviour
             GameMaster.life = GameMaster.maxLife;
         }
 
-        int lif = GameMaster.life;
-
         for (int j = 0; j < mainLife.transform.childCount; j++)
         {
-            if (j + 1 <= lif)
+            if (j + 1 <= GameMaster.life)
             {
                 Go.killAllTweensWithTarget(mainLife.transform.GetChild(j));
                 mainLife.transform.GetChild(j).localScale = new Vector2(1f, 1f);
@@ -118,7 +116,7 @@ public class LifeManager : MonoBehaviour
             {
                 fillCount = Mathf.FloorToInt((int)(-nextLifeTimer.TotalMinutes / minForEveryFill)) + 1;
                 nextLifeTimer = new TimeSpan(0,
-                    minForEveryFill - 1 + Mathf.FloorToInt((int)(nextLifeTimer.Minutes % minForEveryFill)),
+                    minForEveryFill - 1 + Mathf.FloorToInt(nextLifeTimer.Minutes % minForEveryFill),
                     60 + nextLifeTimer.Seconds);
 
                 GameMaster.time = DateTime.Now + nextLifeTimer;

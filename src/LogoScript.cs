@@ -81,9 +81,7 @@ public class LogoScript : MonoBehaviour
             {
                 Touch touch = Input.GetTouch(i);
 
-                bool isTouch = touch.phase == TouchPhase.Began ? true : false;
-
-                if (isTouch)
+                if (touch.phase == TouchPhase.Began)
                 {
                     isTouched = true;
                     break;

@@ -91,7 +91,7 @@ public class StoreScript : MonoBehaviour {
                 keySprite.SetActive(false);
                 valueText.gameObject.SetActive(false);
                 shareAndRateText.gameObject.SetActive(true);
-                shareAndRateText.text = shareAndRateText.text = LanguageManager.Instance.GetTextValue("noAd");
+                shareAndRateText.text = LanguageManager.Instance.GetTextValue("noAd");
             }
             else
             {

@@ -170,7 +170,7 @@ public class WorldsSidePanelScript : MonoBehaviour {
             notiPoint.SetActive(true);
             notiPoint.transform.GetChild(0).GetComponent<Image>().sprite = worldsSprite[notiIndex];
             notiPoint.transform.localScale = Vector2.zero;
-            Go.to(notiPoint.transform, 0.5f, new GoTweenConfig().scale((Vector3)Vector2.one, false).setDelay(0.5f).setEaseType(GoEaseType.BackOut));
+            Go.to(notiPoint.transform, 0.5f, new GoTweenConfig().scale(Vector2.one, false).setDelay(0.5f).setEaseType(GoEaseType.BackOut));
         }
         else
         {
