@@ -13,35 +13,35 @@ public class AlvaraPromoUnity3dPluginsDemo : MonoBehaviour {
 
 		// The style is rebuilt and the font reloaded on every OnGUI pass. If Resources.Load finds
 		// no font, font is null and the skin's default font is used.
-		GUIStyle bb = new GUIStyle(GUI.skin.button);
-		bb.fontSize = 30;
+		GUIStyle buttonStyle = new GUIStyle(GUI.skin.button);
+		buttonStyle.fontSize = 30;
 		//添加字体
 		Font customFont = (Font)Resources.Load("Fonts/comic", typeof(Font));//字体位置
-		bb.font = customFont;
-		bb.normal.textColor = Color.white;
-		bb.hover.textColor = Color.white;
+		buttonStyle.font = customFont;
+		buttonStyle.normal.textColor = Color.white;
+		buttonStyle.hover.textColor = Color.white;
 		
 		// Rects are fixed pixel positions, so the layout does not scale with screen size.
-		if(GUI.Button(new Rect(40, 144, 220, 150),"device init",bb)) {
+		if(GUI.Button(new Rect(40, 144, 220, 150),"device init",buttonStyle)) {
 			//按钮功能
 			AlvaraPromoUnity.initWithAppkey("YOUR_APP_KEY", "YOUR_APP_SECRET" ,"zy005",false);
 			
 		}
-		if(GUI.Button(new Rect(40, 364, 220, 150),"show pushplat",bb)) {
+		if(GUI.Button(new Rect(40, 364, 220, 150),"show pushplat",buttonStyle)) {
 			//按钮功能
 			AlvaraPromoUnity.showPushPlatWithShowType();
 
 		}
-		if(GUI.Button(new Rect(300, 364, 220, 150),"get award",bb)) {
+		if(GUI.Button(new Rect(300, 364, 220, 150),"get award",buttonStyle)) {
 			//按钮功能
 			AlvaraPromoUnity.getAward();
 		}
-		if(GUI.Button(new Rect(40, 624, 220, 150),"get TaskList",bb)) {
+		if(GUI.Button(new Rect(40, 624, 220, 150),"get TaskList",buttonStyle)) {
 			//按钮功能
 
 			AlvaraPromoUnity.getTaskList();
 		}
-		if(GUI.Button(new Rect(300, 624, 220, 150),"TaskList report",bb)) {
+		if(GUI.Button(new Rect(300, 624, 220, 150),"TaskList report",buttonStyle)) {
 
 			// Reports the literal "eventID" as the finished task's identifier.
 			AlvaraPromoUnity.commitTaskWithEventID ("eventID");

@@ -107,19 +107,19 @@ public class ChangeWorld : MonoBehaviour {
         }
     }
 
-    void WorldIndexCheck(int num)
+    void WorldIndexCheck(int index)
     {
-        if(num < 0)
+        if(index < 0)
         {
             worldIndex = mats.Count - 1;
         }
-        else if(num >= mats.Count)
+        else if(index >= mats.Count)
         {
             worldIndex = 0;
         }
         else
         {
-            worldIndex = num;
+            worldIndex = index;
         }
     }
 

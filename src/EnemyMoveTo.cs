@@ -27,7 +27,7 @@ public class EnemyMoveTo : MonoBehaviour
 
     bool complete;
 
-    float tmp;
+    float delayTimer;
 
     bool start;
 
@@ -38,7 +38,7 @@ public class EnemyMoveTo : MonoBehaviour
         Go.killAllTweensWithTarget(transform);
         transform.localPosition = startPos;
         transform.localEulerAngles = startRot;
-        tmp = 0;
+        delayTimer = 0;
         start = false;
         config = new GoTweenConfig().setEaseType(ease).localPosition(endPos).localEulerAngles(endRot);
         tween = new GoTween(transform, moveTime, config);
@@ -54,8 +54,8 @@ public class EnemyMoveTo : MonoBehaviour
     {
         if(!start && startOnStart && !GameController.gc.pause)
         {
-            tmp += Time.deltaTime;
-            if(tmp >= delay)
+            delayTimer += Time.deltaTime;
+            if(delayTimer >= delay)
             {
                 StartMoving();
                 start = true;
