@@ -1,5 +1,5 @@
-// The rules under job 22 (AchievementSystem): which achievement names the game's state gives, each queued once while
-// signed out.
+// The rules under the achievements (AchievementSystem): which achievement names the game's state gives, each
+// queued once while signed out.
 using Xunit;
 
 namespace Game.Tests

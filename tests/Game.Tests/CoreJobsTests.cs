@@ -1,4 +1,4 @@
-// Jobs 1-9 (start, launch and resume, a run, dying, stars, conquering a world, switching worlds,
+// The core jobs (start, launch and resume, a run, dying, stars, conquering a world, switching worlds,
 // settings, pause), each played through the scenes host/ builds, as a player would.
 using System;
 using System.IO;

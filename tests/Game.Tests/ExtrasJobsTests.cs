@@ -1,4 +1,4 @@
-// Jobs 19-27 (share, credits, watch later, achievements, tutorials, obstacle behaviours, analytics, promo,
+// The remaining jobs (share, credits, watch later, achievements, tutorials, obstacle behaviours, analytics, promo,
 // localized texts), each through the scenes the host builds.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
-// Jobs 10-18, one test each, through the menu of the scenes that host/ builds.
+// The menu jobs (quit dialog, lives, daily reward, key smith, jackpot, store, no ads, rate us, like), one test
+// each, through the menu of the scenes that host/ builds.
 using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
